@@ -1,0 +1,27 @@
+using System.Runtime.InteropServices;
+using DirectX.Direct3D.D3DX;
+using DirectX.Direct3D10;
+
+namespace DirectX.Direct3D10 
+{
+    public struct ThreadPumpedObject
+    {
+		unsafe private DataLoaderProxy* pLoaderProxy;
+
+		unsafe private DataProcessorProxy* pProcessorProxy;
+
+		private GCHandle lockHandle;
+
+		private DirectXObject obj;
+
+        public ThreadPumpedObject(DirectXObject obj) : this()
+        {
+			this.obj = obj;
+        }
+
+        public unsafe void Assign(IUnknown* pUnk)
+		{
+			lockHandle.Free();
+        }
+    }
+}

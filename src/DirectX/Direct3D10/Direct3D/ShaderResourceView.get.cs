@@ -1,0 +1,96 @@
+namespace DirectX.Direct3D10
+{
+    using System;
+    using System.Security;
+    using DirectX;
+    using DirectX.GraphicsInfrastructure;
+
+    #region Validation
+    using Object = DirectX.GraphicsInfrastructure.Object;
+    #endregion
+
+    #pragma warning disable 108      // new keyword hiding
+    #pragma warning disable 3001     // CLSCompliant
+    #pragma warning disable 3002     // CLSCompliant
+
+    public unsafe partial class ShaderResourceView : View
+    {
+        /// <summary>
+        /// Construct and initialize from a <see cref="ID3D10ShaderResourceView"/> object.
+        /// </summary>
+        ///
+        /// <param name="pShaderResourceView">
+        /// A pointer to a <see cref="ID3D10ShaderResourceView"/> object.
+        /// </param>
+        // @cmember Initialize from the COM interface.
+        internal ShaderResourceView(
+            ID3D10ShaderResourceView *pShaderResourceView) :
+		    base((ID3D10View*)pShaderResourceView)
+	    {
+	    }
+
+        public ShaderResourceView(Device device, String filename, ThreadPump pump)
+        {
+	        bool __success = false;
+	        try 
+	        {
+                ID3DX10ThreadPump* ptr = (((pump)==(null))?(null):pump.D3D10ThreadPump);
+                InternalFromFile(device, filename, 0, ptr);
+		        __success = true;
+	        }
+	        finally 
+	        {
+                if (!__success)
+                {
+                    base.Dispose(true);
+                }
+            }
+        }
+        
+        public ShaderResourceView(Device device, String filename)
+        {
+            bool	success = false;
+            try
+            {
+                InternalFromFile(device, filename, 0, null);
+                success = true;
+            }
+            finally
+            {
+                if (!success)
+                {
+                    base.Dispose(true);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Read the <see cref="ID3D10ShaderResourceView"/> object pointer.
+        /// </summary>
+        internal ID3D10ShaderResourceView *D3D10ShaderResourceView
+        {
+            get 
+            {
+                return (ID3D10ShaderResourceView*)pUnknown; 
+            }
+        }
+
+
+        /// <summary>
+        /// Find and return a new or existing associated managed wrapper instance.
+        /// </summary>
+        internal static ShaderResourceView FindShaderResourceView(ID3D10ShaderResourceView *pDevice)
+        {
+            ShaderResourceView newObject = 
+                (ShaderResourceView)FindWrapper((IUnknown*)pDevice);
+            if (newObject == null)
+            {
+                // NOTE: Use 'new' safe constructor to acquire reference automatically.
+                newObject = new ShaderResourceView(pDevice);
+                newObject.RegisterShadow();
+            }
+            return newObject;
+        }
+    }
+}
+/* namespace */

@@ -1,0 +1,7 @@
+namespace DirectX.GraphicsInfrastructure
+{
+ public interface IDeviceSubObject:IBaseObject
+ {
+  IDevice Device {get;}
+ };
+}

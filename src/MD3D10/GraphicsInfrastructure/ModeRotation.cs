@@ -1,0 +1,11 @@
+namespace DirectX.GraphicsInfrastructure
+{
+ public enum ModeRotation
+ {
+  Rotate270 = 4,
+  Rotate180 = 2,
+  Rotate90 = 2,
+  Identity = 1,
+  Unspecified = 0,
+ };
+}

@@ -1,0 +1,9 @@
+namespace DirectX.GraphicsInfrastructure
+{
+ public enum Scaling
+ {
+  Stretched = 2,
+  Centered = 1,
+  Unspecified = 0,
+ };
+}

@@ -1,0 +1,8 @@
+using DirectX;
+
+namespace DirectX.Direct3D10
+{
+	public class InputSignatureCollection
+	{
+	}
+}

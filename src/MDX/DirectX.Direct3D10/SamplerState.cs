@@ -1,0 +1,29 @@
+using DirectX;
+
+namespace DirectX.Direct3D10
+{
+	public class SamplerState : StateObject
+	{
+		internal unsafe SamplerState(ID3D10SamplerState* pSamplerState) : base((ID3D10DeviceChild*)pSamplerState)
+		{
+		}
+		internal unsafe ID3D10SamplerState* D3D10SamplerState
+		{
+			get
+			{
+				return (ID3D10SamplerState*)pUnknown;
+			}
+		}
+		internal static unsafe SamplerState FindSamplerState(ID3D10SamplerState* pDevice)
+		{
+			SamplerState obj = (SamplerState)FindWrapper((IUnknown*)pDevice);
+			if (obj == null)
+			{
+				obj = new SamplerState(pDevice);
+				obj.RegisterShadow();
+			}
+			return obj;
+		}
+	}
+
+}

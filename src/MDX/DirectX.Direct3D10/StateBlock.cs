@@ -1,0 +1,21 @@
+using DirectX;
+
+namespace DirectX.Direct3D10
+{
+	using System;
+	
+	public partial class StateBlock : IDisposable
+	{
+		#region IDisposable implementations
+		public void Dispose()
+		{
+			Dispose(true);
+			GC.SuppressFinalize(this);
+		}
+		#endregion
+
+		#region Members
+		protected unsafe ID3D10StateBlock* pStateBlock;
+		#endregion
+	}
+}

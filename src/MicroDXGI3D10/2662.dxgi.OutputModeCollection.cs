@@ -1,0 +1,86 @@
+using System;
+using System.Collections.Generic;
+using System.Runtime.InteropServices;
+using System.Collections;
+namespace DirectX.GraphicsInfrastructure
+{
+	public class OutputModeCollection : IEnumerable<ModeDescription>
+	{
+		private ModeDescription[]			modes;
+
+		// non-generic IEnumerable
+		public virtual IEnumerator			BaseGetEnumerator()
+		{
+			return GetEnumerator();
+		}	
+		System.Collections.IEnumerator		IEnumerable.GetEnumerator()
+		{
+			return BaseGetEnumerator(); 
+		}
+		
+		public virtual IEnumerator<ModeDescription>	GetEnumerator()
+		{
+			return new Enumerator(this);
+		}
+		
+		public int							Count
+		{
+			get { return modes.Length; }
+		}
+		
+		public ModeDescription				this[int index]
+		{
+			get	{ return modes[index]; }
+		}
+
+		private class Enumerator : IEnumerator<ModeDescription> 
+		{
+			protected	OutputModeCollection		collection;
+			protected   int						currentIndex;
+		
+			public		Enumerator( OutputModeCollection collection )
+			{
+				this.collection = collection;
+				currentIndex = -1;
+			}
+			
+			/// <summary> Resource management</summary>
+			private void		InternalDispose()
+			{
+			}
+			
+			[return: MarshalAs(UnmanagedType.U1)]
+			public virtual bool				MoveNext()
+			{
+				return ++currentIndex < this.collection.Count;
+			}
+			
+			public virtual void				Reset()
+			{
+				currentIndex=-1;
+			}
+			
+			// non-Generic-IEnumerator
+			object				IEnumerator.Current
+			{
+				get { return Current; }
+			}
+			
+			public virtual ModeDescription		Current
+			{
+				get { return this.collection[currentIndex]; }
+			}
+
+			//IDisposable-Part---------------------------------------------------
+			protected virtual void		Dispose( [MarshalAs( UnmanagedType.U1)] bool bDisposing )
+			{
+			}
+
+			public void				Dispose()
+			{
+				Dispose(true);
+				GC.SuppressFinalize(this);
+			}
+		}
+	}
+}

@@ -1,0 +1,29 @@
+using System.Runtime.InteropServices;
+
+namespace DirectX.GraphicsInfrastructure
+{
+	/// <summary> DXGI DXGI_FORMAT_A8UnsignedNormalized 1.0c# 2662.24734 07/31/2012</summary>
+	[StructLayout(LayoutKind.Sequential)]
+	[Format(Format.A8UnsignedNormalized)]
+	public struct A8UnsignedNormalized
+	{
+		#region memory definition
+		[MarshalAs(UnmanagedType.I1)]
+		private	sbyte				alpha;
+		#endregion
+
+		#region constructor
+		public			A8UnsignedNormalized				(byte A)
+		{ alpha = (sbyte)A; }
+		#endregion
+
+		#region Properties
+		public	sbyte			A
+		{
+			get { return alpha; }
+			set { alpha=value; }
+		}
+		#endregion
+	}
+
+}

@@ -1,0 +1,7 @@
+namespace DirectX.GraphicsInfrastructure
+{
+ internal class OutputFrameStatistic:FrameStatistic
+ {
+  Output output;
+ }
+}

@@ -1,0 +1,7 @@
+namespace DirectX.GraphicsInfrastructure
+{
+ internal class SwapChainFrameStatistic:FrameStatistic
+ {
+  SwapChain swapChain;
+ }
+}
