@@ -18,11 +18,11 @@ namespace DirectX.Direct3D10 {
 		/// <param name="rViewport">Unmanaged pointer to a viewport.</param>
 		unsafe public Viewport( D3D10_VIEWPORT* rViewport ) {
 			this.topLeftX	= *(int*)	rViewport;
-			this.topLeftY	= *(int*)	((uint)rViewport+4);
-			this.width		= *(int*)	((uint)rViewport+8);
-			this.height		= *(int*)	((uint)rViewport+12);
-			this.minDepth	= *(float*)	((uint)rViewport+16);
-			this.maxDepth	= *(float*)	((uint)rViewport+20);
+			this.topLeftY	= *(int*)	((byte*)rViewport+4);
+			this.width		= *(int*)	((byte*)rViewport+8);
+			this.height		= *(int*)	((byte*)rViewport+12);
+			this.minDepth	= *(float*)	((byte*)rViewport+16);
+			this.maxDepth	= *(float*)	((byte*)rViewport+20);
 		}
 
 		/// <summary>Creates a <see cref="DirectX.Direct3D10.Viewport" /> type.</summary>
@@ -121,11 +121,11 @@ namespace DirectX.Direct3D10 {
 		/// <param name="rViewport">Unmanaged pointer to an unmanaged <c>D3D10_VIEWPORT</c>.</param>
 		unsafe internal void Fill( D3D10_VIEWPORT* rViewport ) {
 			*(int*)rViewport	= this.topLeftX;
-			*(int*)((uint)rViewport+4)	= this.topLeftY;
-			*(int*)((uint)rViewport+8)	= this.width;
-			*(int*)((uint)rViewport+12)	= this.height;
-			*(float*)((uint)rViewport+16)	= this.minDepth;
-			*(float*)((uint)rViewport+20)	= this.maxDepth;
+			*(int*)((byte*)rViewport+4)	= this.topLeftY;
+			*(int*)((byte*)rViewport+8)	= this.width;
+			*(int*)((byte*)rViewport+12)	= this.height;
+			*(float*)((byte*)rViewport+16)	= this.minDepth;
+			*(float*)((byte*)rViewport+20)	= this.maxDepth;
 		}
 	}
 }

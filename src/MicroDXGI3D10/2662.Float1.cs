@@ -131,6 +131,30 @@ namespace DirectX
 		}
 
 		
+		/// <summary>Transforms the vectors by the matrix into result, as (x, y, 0, 1).</summary>
+		public static unsafe void	Transform
+			(Float2[] vector, Float4x4 sourceFloat4x4, Float4[] result)
+		{
+			if(result.Length<vector.Length) throw new ArgumentException();
+			fixed(Float2* pV=vector) fixed(Float4* pOut=result)
+				Module1.D3DXVec2TransformArray((D3DXVECTOR4*)pOut, (uint)sizeof(Float4), (D3DXVECTOR2*)pV, (uint)sizeof(Float2), (D3DXMATRIX*)&sourceFloat4x4, (uint)vector.Length);
+		}
+		/// <summary>Transforms the points by the matrix into result, projected back to w = 1.</summary>
+		public static unsafe void	TransformCoordinate
+			(Float2[] vector, Float4x4 sourceFloat4x4, Float2[] result)
+		{
+			if(result.Length<vector.Length) throw new ArgumentException();
+			fixed(Float2* pV=vector) fixed(Float2* pOut=result)
+				Module1.D3DXVec2TransformCoordArray((D3DXVECTOR2*)pOut, (uint)sizeof(Float2), (D3DXVECTOR2*)pV, (uint)sizeof(Float2), (D3DXMATRIX*)&sourceFloat4x4, (uint)vector.Length);
+		}
+		/// <summary>Transforms the normals by the matrix into result, without translation.</summary>
+		public static unsafe void	TransformNormal
+			(Float2[] vector, Float4x4 sourceFloat4x4, Float2[] result)
+		{
+			if(result.Length<vector.Length) throw new ArgumentException();
+			fixed(Float2* pV=vector) fixed(Float2* pOut=result)
+				Module1.D3DXVec2TransformNormalArray((D3DXVECTOR2*)pOut, (uint)sizeof(Float2), (D3DXVECTOR2*)pV, (uint)sizeof(Float2), (D3DXMATRIX*)&sourceFloat4x4, (uint)vector.Length);
+		}
 		// Properties
 		/// <summary> vector X element</summary>
 		public float		X

@@ -1,5 +1,4 @@
 using System.Runtime.InteropServices;
-using DirectX.Direct3D.D3DX;
 using DirectX.Direct3D10;
 
 namespace DirectX.Direct3D10 

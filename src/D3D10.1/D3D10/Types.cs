@@ -4,7 +4,7 @@ namespace DirectX.Direct3D10
 {
 	///<summary>Effect compile flags</summary>
 	[Flags]
-	public enum CompileFlags:int
+	public enum EffectFlags:int
 	{
 		///<summary>No compile flags</summary>
 		None=0,

@@ -58,6 +58,26 @@ namespace DirectX
 		private float m41, m42, m43, m44;
 
 		/// <summary>
+		/// Adds two matrices element by element.
+		/// </summary>
+		public static unsafe Float4x4 operator +(Float4x4 left, Float4x4 right)
+		{
+			Float4x4 result = new Float4x4();
+			Module1.AddMatrices((D3DXMATRIX*)&left, (D3DXMATRIX*)&result, (D3DXMATRIX*)&right);
+			return result;
+		}
+
+		/// <summary>
+		/// Subtracts the second matrix from the first, element by element.
+		/// </summary>
+		public static unsafe Float4x4 operator -(Float4x4 left, Float4x4 right)
+		{
+			Float4x4 result = new Float4x4();
+			Module1.SubtractMatrices((D3DXMATRIX*)&left, (D3DXMATRIX*)&result, (D3DXMATRIX*)&right);
+			return result;
+		}
+
+		/// <summary>
 		/// Adds two matrices.
 		/// </summary>
 		/// <param name="left">The first matrix to add.</param>

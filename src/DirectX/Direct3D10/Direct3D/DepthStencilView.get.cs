@@ -6,7 +6,6 @@ namespace DirectX.Direct3D10
     using DirectX.GraphicsInfrastructure;
 
     #region Validation
-    using Object = DirectX.GraphicsInfrastructure.Object;
     #endregion
 
     #pragma warning disable 108      // new keyword hiding

@@ -1,5 +1,4 @@
 using DirectX;
-using DirectX.Direct3D;
 
 namespace DirectX.Direct3D10
 {

@@ -6,7 +6,6 @@ namespace DirectX.Direct3D10
     using System.Security;
     using DirectX;
     using DirectX.GraphicsInfrastructure;
-    using DirectX.Direct3D;
 
     public unsafe partial class Shader : DeviceChild
     {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using DirectX;
-using DirectX.Direct3D;
 
 namespace DirectX.Direct3D10
 {
@@ -58,7 +57,7 @@ namespace DirectX.Direct3D10
                 finally
                 { System.Threading.Monitor.Exit(lock_sync); }
 
-                NativeMethods.delete((void*)pHandler);
+                Module1.delete((void*)pHandler);
                 pHandler = null;
             }
         }

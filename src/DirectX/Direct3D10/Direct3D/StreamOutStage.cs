@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using DirectX;
-using DirectX.Direct3D;
 
 namespace DirectX.Direct3D10
 {

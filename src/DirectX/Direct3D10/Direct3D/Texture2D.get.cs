@@ -6,7 +6,6 @@ namespace DirectX.Direct3D10
     using DirectX.GraphicsInfrastructure;
 
     #region Validation
-    using Object = DirectX.GraphicsInfrastructure.Object;
     #endregion
 
     #pragma warning disable 108      // new keyword hiding
@@ -50,10 +49,10 @@ namespace DirectX.Direct3D10
         {
 	        int _retValue;
             ID3D10Texture2D *pDest = (ID3D10Texture2D*)pUnknown;
-            _retValue = NativeMethods.D3DX10ComputeNormalMap((ID3D10Texture2D*)source.pUnknown, (uint)flags, (uint)channel, amplitude, pDest);
+            _retValue = Module1.D3DX10ComputeNormalMap((ID3D10Texture2D*)source.pUnknown, (uint)flags, (uint)channel, amplitude, pDest);
 	        if (_retValue != 0)
 	        {
-                throw(NativeMethods.GenerateException(_retValue));
+                throw(Module1.GenerateException(_retValue));
 	        }
         }
 

@@ -1,6 +1,5 @@
 using System;
 using DirectX;
-using DirectX.Direct3D;
 using DirectX.GraphicsInfrastructure;
 
 namespace DirectX.Direct3D10

@@ -1,5 +1,4 @@
 using DirectX;
-using DirectX.Direct3D;
 using DirectX.GraphicsInfrastructure;
 
 namespace DirectX.Direct3D10

@@ -59,6 +59,7 @@ namespace DirectX
         internal DirectXObject(IUnknown* pUnknown)
         {
             this.pUnknown = pUnknown;
+            if (pUnknown != null) pUnknown->AddRef();
         }
 
         internal DirectXObject()

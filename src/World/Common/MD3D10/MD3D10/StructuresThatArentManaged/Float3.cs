@@ -197,6 +197,36 @@ namespace DirectX
         }
 
         /// <summary>
+        /// Transforms the vectors by the matrix into result, as (x, y, z, 1).
+        /// </summary>
+        public static unsafe void Transform(Float3[] vector, Float4x4 sourceMatrix, Float4[] result)
+        {
+            if (result.Length < vector.Length) throw new ArgumentException();
+            fixed (Float3* pV = vector) fixed (Float4* pOut = result)
+                Module1.D3DXVec3TransformArray((D3DXVECTOR4*)pOut, (uint)sizeof(Float4), (D3DXVECTOR3*)pV, (uint)sizeof(Float3), (D3DXMATRIX*)&sourceMatrix, (uint)vector.Length);
+        }
+
+        /// <summary>
+        /// Transforms the points by the matrix into result, projected back to w = 1.
+        /// </summary>
+        public static unsafe void TransformCoordinate(Float3[] vector, Float4x4 sourceMatrix, Float3[] result)
+        {
+            if (result.Length < vector.Length) throw new ArgumentException();
+            fixed (Float3* pV = vector) fixed (Float3* pOut = result)
+                Module1.D3DXVec3TransformCoordArray((D3DXVECTOR3*)pOut, (uint)sizeof(Float3), (D3DXVECTOR3*)pV, (uint)sizeof(Float3), (D3DXMATRIX*)&sourceMatrix, (uint)vector.Length);
+        }
+
+        /// <summary>
+        /// Transforms the normals by the matrix into result, without translation.
+        /// </summary>
+        public static unsafe void TransformNormal(Float3[] vector, Float4x4 sourceMatrix, Float3[] result)
+        {
+            if (result.Length < vector.Length) throw new ArgumentException();
+            fixed (Float3* pV = vector) fixed (Float3* pOut = result)
+                Module1.D3DXVec3TransformNormalArray((D3DXVECTOR3*)pOut, (uint)sizeof(Float3), (D3DXVECTOR3*)pV, (uint)sizeof(Float3), (D3DXMATRIX*)&sourceMatrix, (uint)vector.Length);
+        }
+
+        /// <summary>
         /// Gets or sets the x-coordinate of this <see cref="Float3"/> instance.
         /// </summary>
         public float X

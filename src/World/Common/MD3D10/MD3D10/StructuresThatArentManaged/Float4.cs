@@ -159,6 +159,16 @@ namespace DirectX
         }
 
         /// <summary>
+        /// Transforms the vectors by the matrix into result.
+        /// </summary>
+        public static unsafe void Transform(Float4[] vector, Float4x4 sourceMatrix, Float4[] result)
+        {
+            if (result.Length < vector.Length) throw new ArgumentException();
+            fixed (Float4* pV = vector) fixed (Float4* pOut = result)
+                Module1.D3DXVec4TransformArray((D3DXVECTOR4*)pOut, (uint)sizeof(Float4), (D3DXVECTOR4*)pV, (uint)sizeof(Float4), (D3DXMATRIX*)&sourceMatrix, (uint)vector.Length);
+        }
+
+        /// <summary>
         /// Gets or sets the X value of this <see cref="Float4"/> object.
         /// </summary>
         public float X

@@ -1,0 +1,6 @@
+namespace DirectX.GraphicsInfrastructure
+{
+ public interface IBaseObject
+ {
+ };
+}

@@ -1,0 +1,48 @@
+// Native Windows and C++/CLI helper types that Module1 and the wrappers name.
+// Types that only travel as a pointer are empty.
+using System.Runtime.InteropServices;
+
+[StructLayout(LayoutKind.Sequential)]
+public unsafe struct _GUID
+{
+	public uint Data1;
+	public ushort Data2;
+	public ushort Data3;
+	public fixed byte Data4[8];
+}
+
+[StructLayout(LayoutKind.Sequential)]
+public struct tagRECT { public int left, top, right, bottom; }
+
+[StructLayout(LayoutKind.Sequential)]
+public struct tagPOINT { public int x, y; }
+
+public struct HINSTANCE__ { }
+public struct _EXCEPTION_POINTERS { }
+public struct tagVARIANT { }
+public struct _variant_t { }
+public struct _bstr_t { public struct Data_t { } }
+
+// Holders of a single native pointer or GC handle (C++/CLI smart-pointer and gcroot classes).
+public struct ay { }
+public struct az { }
+public struct ba { }
+public struct bn { }
+public struct bt { }
+public struct bu { }
+
+/// <summary>
+/// A native block that a wrapped object holds as private data: a vtable whose AddRef and
+/// Release are Module1.WatchDogAddRef/WatchDogRelease, then the object's IUnknown pointer.
+/// </summary>
+public unsafe struct WatchDog
+{
+	public void** lpVtbl;
+	public IUnknown* pUnknown;
+}
+
+/// <summary>The native macro list built from a shader's defines dictionary.</summary>
+public unsafe struct ShaderMacro
+{
+	public _D3D10_SHADER_MACRO* pMacros;
+}
