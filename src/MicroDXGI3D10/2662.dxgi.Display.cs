@@ -71,6 +71,15 @@ namespace DirectX.GraphicsInfrastructure
 		}
 
 		// unmanaged ---------------------------------------------------------
+		internal unsafe			ModeDescription		( DXGI_MODE_DESC* rDesc )
+		{
+			width = *((int*)rDesc);
+			height = *(((int*)rDesc)+1);
+			refreshRate = new Rational((DXGI_RATIONAL*)(((int*)rDesc)+2));
+			format = (GraphicsInfrastructure.Format)(*(((int*)rDesc)+4));
+			scanlineOrdering = (ScanlineOrder)(*(((int*)rDesc)+5));
+			scaling = (Scaling)(*(((int*)rDesc)+6));
+		}
 		internal unsafe void	Fill(DXGI_MODE_DESC* rDesc)
 		{
 			*((int*)rDesc) = width;
@@ -159,6 +168,28 @@ namespace DirectX.GraphicsInfrastructure
 			
 		/// <summary> Get SwapChain underlying buffer</summary>
 		/// <param name="buffer"> back buffer index</param>
+		/// <summary> Gets a back buffer of the swap chain as the given wrapper type.</summary>
+		public unsafe object	GetBuffer		(int buffer, System.Type surfaceType)
+		{
+			_GUID iid;
+			void* pSurface = null;
+			NativeInterfaceGuidAttribute.GetUnmanagedGuidForType(surfaceType, &iid);
+			int hr = DXGISwapChain->GetBuffer((uint)buffer, &iid, &pSurface);
+			if ( hr != 0 ) throw Module1.GenerateException(hr);
+			try
+			{
+				object value = FindWrapper((IUnknown*)pSurface);
+				if ( value == null )
+				{
+					value = System.Activator.CreateInstance(surfaceType,
+						System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic,
+						null, new object[] { System.Reflection.Pointer.Box(pSurface, typeof(IDXGISurface*)) }, null);
+					((DirectXObject)value).RegisterShadow();
+				}
+				return value;
+			}
+			finally { ((IUnknown*)pSurface)->Release(); }
+		}
 		public SurfaceType	GetBuffer<SurfaceType>(int buffer) where SurfaceType : DirectXObject
 		{
 			return (SurfaceType)GetBuffer(buffer, typeof(SurfaceType));

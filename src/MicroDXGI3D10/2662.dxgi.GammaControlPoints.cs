@@ -6,6 +6,18 @@ namespace DirectX.GraphicsInfrastructure
 		private float				max;
 		private float[]				points;
 
+		internal unsafe				GammaControlPoints( Output output )
+		{
+			DXGI_GAMMA_CONTROL_CAPABILITIES caps;
+			int hr = output.DXGIOutput->GetGammaControlCapabilities(&caps);
+			if ( hr != 0 ) throw Module1.GenerateException(hr);
+			min = caps.MinConvertedValue;
+			max = caps.MaxConvertedValue;
+			points = new float[System.Math.Min(caps.NumGammaControlPoints, 1025u)];
+			for ( int i = 0; i < points.Length; i++ )
+				points[i] = caps.ControlPointPositions[i];
+		}
+
 		public float				Min
 		{
 			get { return min; }

@@ -23,6 +23,25 @@ namespace DirectX.GraphicsInfrastructure
 			return new Enumerator(this);
 		}
 		
+		internal unsafe						OutputModeCollection( Output output, Format format )
+		{
+			uint count = 0;
+			int hr = output.DXGIOutput->GetDisplayModeList((DXGI_FORMAT)format, 0, &count, null);
+			if ( hr != 0 ) throw Module1.GenerateException(hr);
+			DXGI_MODE_DESC[] descs = new DXGI_MODE_DESC[count];
+			fixed ( DXGI_MODE_DESC* pDescs = descs )
+			{
+				if ( count != 0 )
+				{
+					hr = output.DXGIOutput->GetDisplayModeList((DXGI_FORMAT)format, 0, &count, pDescs);
+					if ( hr != 0 ) throw Module1.GenerateException(hr);
+				}
+				modes = new ModeDescription[count];
+				for ( int i = 0; i < modes.Length; i++ )
+					modes[i] = new ModeDescription(pDescs + i);
+			}
+		}
+
 		public int							Count
 		{
 			get { return modes.Length; }

@@ -127,6 +127,11 @@ public unsafe struct ID3D10Device
 		return ((delegate* unmanaged<void*, void*, nuint, D3D10_SO_DECLARATION_ENTRY*, uint, uint, ID3D10GeometryShader**, int>)lpVtbl[81])(Unsafe.AsPointer(ref this), pShaderBytecode, BytecodeLength, pSODeclaration, NumEntries, OutputStreamStride, ppGeometryShader);
 	}
 
+	public int SetPrivateDataInterface(_GUID* guid, IUnknown* pData)
+	{
+		return ((delegate* unmanaged<void*, _GUID*, IUnknown*, int>)lpVtbl[68])(Unsafe.AsPointer(ref this), guid, pData);
+	}
+
 	public int CheckFormatSupport(DXGI_FORMAT Format, uint* pFormatSupport)
 	{
 		return ((delegate* unmanaged<void*, DXGI_FORMAT, uint*, int>)lpVtbl[90])(Unsafe.AsPointer(ref this), Format, pFormatSupport);
@@ -151,6 +156,11 @@ public unsafe struct ID3D10DeviceChild
 	{
 		((delegate* unmanaged<void*, ID3D10Device**, void>)lpVtbl[3])(Unsafe.AsPointer(ref this), ppDevice);
 	}
+
+	public int SetPrivateDataInterface(_GUID* guid, IUnknown* pData)
+	{
+		return ((delegate* unmanaged<void*, _GUID*, IUnknown*, int>)lpVtbl[6])(Unsafe.AsPointer(ref this), guid, pData);
+	}
 }
 
 public unsafe struct ID3D10Resource
@@ -160,6 +170,16 @@ public unsafe struct ID3D10Resource
 	public void GetType(int* rType)
 	{
 		((delegate* unmanaged<void*, int*, void>)lpVtbl[7])(Unsafe.AsPointer(ref this), rType);
+	}
+
+	public void SetEvictionPriority(uint EvictionPriority)
+	{
+		((delegate* unmanaged<void*, uint, void>)lpVtbl[8])(Unsafe.AsPointer(ref this), EvictionPriority);
+	}
+
+	public uint GetEvictionPriority()
+	{
+		return ((delegate* unmanaged<void*, uint>)lpVtbl[9])(Unsafe.AsPointer(ref this));
 	}
 }
 
@@ -268,7 +288,15 @@ public unsafe struct ID3D10View
 	}
 }
 
-public unsafe struct ID3D10Asynchronous { public void** lpVtbl; }
+public unsafe struct ID3D10Asynchronous
+{
+	public void** lpVtbl;
+
+	public int GetData(void* pData, uint DataSize, uint GetDataFlags)
+	{
+		return ((delegate* unmanaged<void*, void*, uint, uint, int>)lpVtbl[9])(Unsafe.AsPointer(ref this), pData, DataSize, GetDataFlags);
+	}
+}
 
 public unsafe struct ID3D10Query { public void** lpVtbl; }
 

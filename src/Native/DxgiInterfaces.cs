@@ -6,6 +6,11 @@ public unsafe struct IDXGIObject
 {
 	public void** lpVtbl;
 
+	public int SetPrivateDataInterface(_GUID* Name, IUnknown* pUnknown)
+	{
+		return ((delegate* unmanaged<void*, _GUID*, IUnknown*, int>)lpVtbl[4])(Unsafe.AsPointer(ref this), Name, pUnknown);
+	}
+
 	public int GetParent(_GUID* riid, void** ppParent)
 	{
 		return ((delegate* unmanaged<void*, _GUID*, void**, int>)lpVtbl[6])(Unsafe.AsPointer(ref this), riid, ppParent);
@@ -112,7 +117,15 @@ public unsafe struct IDXGIResource
 	}
 }
 
-public unsafe struct IDXGISurface { public void** lpVtbl; }
+public unsafe struct IDXGISurface
+{
+	public void** lpVtbl;
+
+	public int GetDesc(DXGI_SURFACE_DESC* pDesc)
+	{
+		return ((delegate* unmanaged<void*, DXGI_SURFACE_DESC*, int>)lpVtbl[8])(Unsafe.AsPointer(ref this), pDesc);
+	}
+}
 
 public unsafe struct IDXGISwapChain
 {

@@ -49,3 +49,11 @@ public unsafe struct DXGI_GAMMA_CONTROL
 	public DXGI_RGB Offset;
 	public fixed float GammaCurve[1025 * 3];
 }
+
+[StructLayout(LayoutKind.Sequential)]
+public struct DXGI_SURFACE_DESC
+{
+	public uint Width, Height;
+	public DXGI_FORMAT Format;
+	public DXGI_SAMPLE_DESC SampleDesc;
+}

@@ -12,6 +12,15 @@ namespace DirectX.Direct3D10
 			Dispose(true);
 			GC.SuppressFinalize(this);
 		}
+
+		protected virtual unsafe void Dispose(bool disposing)
+		{
+			if (pStateBlock != null)
+			{
+				((IUnknown*)pStateBlock)->Release();
+				pStateBlock = null;
+			}
+		}
 		#endregion
 
 		#region Members

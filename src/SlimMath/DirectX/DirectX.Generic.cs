@@ -30,6 +30,23 @@ namespace DirectX.Generic
 		}
 
 		/// <summary>
+		/// Gets or sets an element of the mapped memory, counted along its first row.
+		/// </summary>
+		public unsafe DataType this[int index]
+		{
+			get
+			{
+				if (index < 0 || index >= lengths[0]) throw new IndexOutOfRangeException();
+				return Marshal.PtrToStructure<DataType>(resource.Memory + index * Marshal.SizeOf(typeof(DataType)));
+			}
+			set
+			{
+				if (index < 0 || index >= lengths[0]) throw new IndexOutOfRangeException();
+				Marshal.StructureToPtr(value, resource.Memory + index * Marshal.SizeOf(typeof(DataType)), false);
+			}
+		}
+
+		/// <summary>
 		/// Constructs a new array given an underling resource.
 		/// </summary>
 		/// <param name="resource">The resource (referenced as <see cref="IMapableResource"/> to use for the array's data.</param>

@@ -36,6 +36,17 @@ namespace DirectX.Direct3D10
             }
         }
 
+        // What the device supports for the format of the given index (DXGI_FORMAT value).
+        public FormatSupports this[int index]
+        {
+            get
+            {
+                uint support = 0;
+                int hr = device.D3D10Device->CheckFormatSupport((DXGI_FORMAT)index, &support);
+                return (hr == 0) ? (FormatSupports)support : FormatSupports.None;
+            }
+        }
+
         // Allow constructing instances of this class via CollectionClass operator[index]
         internal FormatSupportCollection(Device device)
         {

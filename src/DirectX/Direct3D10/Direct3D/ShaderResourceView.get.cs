@@ -63,6 +63,28 @@ namespace DirectX.Direct3D10
             }
         }
 
+        // Loads a texture file into a new shader-resource view held by this wrapper.
+        internal void InternalFromFile(Device device, String filename, int pLoadInfo, ID3DX10ThreadPump* pPump)
+        {
+            ID3D10ShaderResourceView* pView = null;
+            IntPtr name = System.Runtime.InteropServices.Marshal.StringToHGlobalUni(filename);
+            int hr;
+            try
+            {
+                hr = Module1.D3DX10CreateShaderResourceViewFromFileW(device.D3D10Device, (char*)name.ToPointer(), (D3DX10_IMAGE_LOAD_INFO*)(nint)pLoadInfo, pPump, &pView, null);
+            }
+            finally
+            {
+                System.Runtime.InteropServices.Marshal.FreeHGlobal(name);
+            }
+            if (hr != 0)
+            {
+                throw Module1.GenerateException(hr);
+            }
+            pUnknown = (IUnknown*)pView;
+            RegisterShadow();
+        }
+
         /// <summary>
         /// Read the <see cref="ID3D10ShaderResourceView"/> object pointer.
         /// </summary>

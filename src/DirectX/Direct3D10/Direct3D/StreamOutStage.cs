@@ -13,6 +13,10 @@ namespace DirectX.Direct3D10
             this.device = device;
             targets = 
                 new StreamOutTarget[4];
+            for (int i=0; i<targets.Length; ++i)
+            {
+                targets[i] = new StreamOutTarget(device, i);
+            }
         }
 
         public int Count

@@ -12,6 +12,26 @@ namespace DirectX.Direct3D10
 			return GetData(type, AsyncGetDataFlags.None);
 		}
 
+		/// <summary>
+		/// Gets the data of the query or counter as an instance of the given value type.
+		/// </summary>
+		public unsafe object GetData(System.Type type, AsyncGetDataFlags flags)
+		{
+			int size = System.Runtime.InteropServices.Marshal.SizeOf(type);
+			IntPtr data = System.Runtime.InteropServices.Marshal.AllocHGlobal(size);
+			try
+			{
+				int hr = D3D10Asynchronous->GetData(data.ToPointer(), (uint)size, (uint)flags);
+				if (hr != 0)
+					throw Module1.GenerateException(hr);
+				return System.Runtime.InteropServices.Marshal.PtrToStructure(data, type);
+			}
+			finally
+			{
+				System.Runtime.InteropServices.Marshal.FreeHGlobal(data);
+			}
+		}
+
 		internal unsafe Asynchronous(ID3D10Asynchronous *pAsynchronous) : base ((ID3D10DeviceChild *)pAsynchronous)
 		{
 		}

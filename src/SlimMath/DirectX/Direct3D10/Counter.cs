@@ -37,6 +37,15 @@ namespace DirectX.Direct3D10
 			this.pMultithread = pMultithread;
 		}
 
+		protected virtual unsafe void Dispose(bool disposing)
+		{
+			if (pMultithread != null)
+			{
+				((IUnknown *)pMultithread)->Release();
+				pMultithread = null;
+			}
+		}
+
 		#region IDisposable Members
 		public void Dispose()
 		{
@@ -55,6 +64,15 @@ namespace DirectX.Direct3D10
 			this.pDebug = pDebug;
 		}
 
+		protected virtual unsafe void Dispose(bool disposing)
+		{
+			if (pDebug != null)
+			{
+				((IUnknown *)pDebug)->Release();
+				pDebug = null;
+			}
+		}
+
 		#region IDisposable Members
 		public void Dispose()
 		{
@@ -71,6 +89,15 @@ namespace DirectX.Direct3D10
 		internal unsafe DeviceSwitchToReference(ID3D10SwitchToRef *pSwitchToRef)
 		{
 			this.pSwitchToRef = pSwitchToRef;
+		}
+
+		protected virtual unsafe void Dispose(bool disposing)
+		{
+			if (pSwitchToRef != null)
+			{
+				((IUnknown *)pSwitchToRef)->Release();
+				pSwitchToRef = null;
+			}
 		}
 
 		#region IDisposable Members

@@ -36,6 +36,33 @@ namespace DirectX.Direct3D10
 			}
 		}
 
+		/// <summary>
+		/// Creates a Direct3D 10 hardware device on the adapter (null: the default adapter).
+		/// </summary>
+		public unsafe Device(Adapter adapter) : base(null)
+		{
+			ID3D10Device *pDevice = null;
+			IDXGIAdapter *pAdapter = (adapter != null) ? adapter.DXGIAdapter : null;
+			int hr = Module1.D3D10CreateDevice(pAdapter, D3D10_DRIVER_TYPE.D3D10_DRIVER_TYPE_HARDWARE, null, 0, 29, &pDevice);
+			if(hr != 0)
+				throw Module1.GenerateException(hr);
+			pUnknown = (IUnknown *)pDevice;
+			RegisterShadow();
+			Init();
+		}
+
+		/// <summary>
+		/// Hands the watchdog to the native device, which holds it as private data.
+		/// </summary>
+		protected override unsafe void SetWatchDog(WatchDog *pDog)
+		{
+			_GUID name;
+			CopyGuid(WatchDogGuid, &name);
+			int hr = D3D10Device->SetPrivateDataInterface(&name, (IUnknown *)pDog);
+			if(hr != 0)
+				throw Module1.GenerateException(hr);
+		}
+
 		public FormatSupportCollection FormatSupport
 		{
 			get

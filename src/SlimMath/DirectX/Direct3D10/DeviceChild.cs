@@ -14,6 +14,18 @@ namespace DirectX.Direct3D10
 		{
 		}
 
+		/// <summary>
+		/// Hands the watchdog to the native object, which holds it as private data.
+		/// </summary>
+		protected override unsafe void SetWatchDog(WatchDog *pDog)
+		{
+			_GUID name;
+			CopyGuid(WatchDogGuid, &name);
+			int hr = D3D10DeviceChild->SetPrivateDataInterface(&name, (IUnknown *)pDog);
+			if(hr != 0)
+				throw Module1.GenerateException(hr);
+		}
+
 		protected unsafe ID3D10DeviceChild *D3D10DeviceChild
 		{
 			get { return (ID3D10DeviceChild *)pUnknown; }

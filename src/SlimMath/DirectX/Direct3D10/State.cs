@@ -58,6 +58,23 @@ namespace DirectX.Direct3D10
 
 	public partial class CounterInfoCollectionCustom : CounterInfoCollection
 	{
+		internal CounterInfoCollectionCustom(Device device) : base(device)
+		{
+		}
+
+		/// <summary>
+		/// The number of device-dependent counters the device has.
+		/// </summary>
+		public override unsafe int Count
+		{
+			get
+			{
+				D3D10_COUNTER_INFO info;
+				device.D3D10Device->CheckCounterInfo(&info);
+				return info.LastDeviceDependentCounter == 0 ? 0 : info.LastDeviceDependentCounter - 0x40000000 + 1;
+			}
+		}
+
 		public CounterInfo this[int index]
 		{
 			get { return new CounterInfo(device, index + 0x40000000); }
@@ -66,6 +83,10 @@ namespace DirectX.Direct3D10
 
 	public partial class CounterInfoCollectionStandard : CounterInfoCollection
 	{
+		internal CounterInfoCollectionStandard(Device device) : base(device)
+		{
+		}
+
 		public override int Count
 		{
 			get { return 18; }

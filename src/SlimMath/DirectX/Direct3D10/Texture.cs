@@ -52,6 +52,87 @@ namespace DirectX.Direct3D10
 		{
 		}
 
+		// Bytes per element of an uncompressed format (0: block-compressed or unknown).
+		internal static int GetElementSize(DirectX.GraphicsInfrastructure.Format format)
+		{
+			int f = (int)format;
+			if (f >= 1 && f <= 4) return 16;
+			if (f >= 5 && f <= 8) return 12;
+			if (f >= 9 && f <= 22) return 8;
+			if ((f >= 23 && f <= 47) || (f >= 67 && f <= 69) || f == 87 || f == 88) return 4;
+			if ((f >= 48 && f <= 59) || f == 85 || f == 86) return 2;
+			if (f >= 60 && f <= 65) return 1;
+			return 0;
+		}
+
+		// Loads the texture file into pUnknown, which must be a resource of the given dimension.
+		internal unsafe void CreateInternalFromFile(Device device, string filename, int pLoadInfo, ThreadPump pump, ResourceDimension dimension)
+		{
+			ID3D10Resource* pResource = null;
+			IntPtr name = Marshal.StringToHGlobalUni(filename);
+			int hr;
+			try
+			{
+				hr = Module1.D3DX10CreateTextureFromFileW(device.D3D10Device, (char*)name.ToPointer(), (D3DX10_IMAGE_LOAD_INFO*)(nint)pLoadInfo, GetPump(pump), &pResource, null);
+			}
+			finally
+			{
+				Marshal.FreeHGlobal(name);
+			}
+			if (hr != 0)
+				throw Module1.GenerateException(hr);
+			int type;
+			pResource->GetType(&type);
+			if (type != (int)dimension)
+			{
+				((IUnknown*)pResource)->Release();
+				throw new ArgumentException("The file does not hold a " + dimension + ".", "filename");
+			}
+			pUnknown = (IUnknown*)pResource;
+			RegisterShadow();
+		}
+
+		// Maps a subresource whose desc gives the size of its level 0.
+		internal unsafe void MapSubresource(MappedResource mapped, int subresource, ResourceMapMode mode, int width, int height, int mipLevels)
+		{
+			D3D10_MAP map;
+			uint flags;
+			ConvertMode(mode, &map, &flags);
+			int mip = subresource % mipLevels;
+			int rowPitch = Math.Max(1, width >> mip) * GetElementSize(Format);
+			int depthPitch = rowPitch * Math.Max(1, height >> mip);
+			int hr;
+			if (this is Texture3D)
+			{
+				D3D10_MAPPED_TEXTURE3D data;
+				hr = ((ID3D10Texture3D*)pUnknown)->Map((uint)subresource, map, flags, &data);
+				if (hr == 0)
+					mapped.Init(new IntPtr(data.pData), (int)data.RowPitch, (int)data.DepthPitch);
+			}
+			else if (this is Texture2D)
+			{
+				D3D10_MAPPED_TEXTURE2D data;
+				hr = ((ID3D10Texture2D*)pUnknown)->Map((uint)subresource, map, flags, &data);
+				if (hr == 0)
+					mapped.Init(new IntPtr(data.pData), (int)data.RowPitch, (int)data.RowPitch * Math.Max(1, height >> mip));
+			}
+			else
+			{
+				void* pData = null;
+				hr = ((ID3D10Texture1D*)pUnknown)->Map((uint)subresource, map, flags, &pData);
+				if (hr == 0)
+					mapped.Init(new IntPtr(pData), rowPitch, depthPitch);
+			}
+			if (hr != 0)
+				throw Module1.GenerateException(hr);
+		}
+
+		public override unsafe void Unmap(MappedResource mapped)
+		{
+			((ID3D10Texture1D*)pUnknown)->Unmap((uint)mapped.SubResource);
+			mapped.Reset();
+		}
+
 		internal unsafe Texture(ID3D10Resource* pResource) : base(pResource)
 		{
 		}

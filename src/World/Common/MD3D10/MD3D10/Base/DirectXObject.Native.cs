@@ -12,6 +12,19 @@ namespace DirectX
         private static readonly Guid IID_IUnknown = new Guid("00000000-0000-0000-C000-000000000046");
 
         /// <summary>
+        /// The name under which a wrapped object holds its <see cref="WatchDog"/> as private data.
+        /// </summary>
+        internal static readonly Guid WatchDogGuid = new Guid("5B1F0C64-2E4A-4C8E-9A57-3C1D2E6F7A80");
+
+        /// <summary>
+        /// Copies a <see cref="Guid"/> into a native GUID.
+        /// </summary>
+        internal static void CopyGuid(Guid guid, _GUID* pGuid)
+        {
+            Marshal.Copy(guid.ToByteArray(), 0, new IntPtr(pGuid), 16);
+        }
+
+        /// <summary>
         /// Returns the identity of a native object: the IUnknown pointer that QueryInterface
         /// answers for IID_IUnknown (the reference it adds is given back at once).
         /// </summary>
@@ -20,7 +33,7 @@ namespace DirectX
             if (pUnk == null)
                 return null;
             _GUID iid;
-            Marshal.Copy(IID_IUnknown.ToByteArray(), 0, new IntPtr(&iid), 16);
+            CopyGuid(IID_IUnknown, &iid);
             IUnknown* pBase = null;
             if (pUnk->QueryInterface(&iid, (void**)&pBase) < 0 || pBase == null)
                 return null;

@@ -57,6 +57,21 @@ namespace DirectX.GraphicsInfrastructure
             return CheckInterface(guid);
         }
 
+        /// <summary>
+        /// Check to see if the device interface with the given guid is supported.
+        /// </summary>
+        internal Version CheckInterface(Guid guid)
+        {
+            _GUID iid;
+            long version;
+            CopyGuid(guid, &iid);
+            int hr = DXGIAdapter->CheckInterfaceSupport(&iid, &version);
+            if (hr != 0)
+                throw Module1.GenerateException(hr);
+            return new Version((int)((version >> 48) & 0xFFFF), (int)((version >> 32) & 0xFFFF),
+                (int)((version >> 16) & 0xFFFF), (int)(version & 0xFFFF));
+        }
+
         internal static unsafe Adapter FindAdapter(IDXGIAdapter* pAdapter)
         {
             if (pAdapter == null) return null;

@@ -30,6 +30,39 @@ namespace DirectX.GraphicsInfrastructure
 
         public int Count { get { return adapters.Length; } }
 
+        internal unsafe AdapterCollection(Factory factory)
+        {
+            this.factory = factory;
+            uint count = 0;
+            IDXGIAdapter* pAdapter = null;
+            while (factory.DXGIFactory->EnumAdapters(count, &pAdapter) == 0)
+            {
+                ((IUnknown*)pAdapter)->Release();
+                count++;
+            }
+            adapters = new Adapter[count];
+        }
+
+        /// <summary>
+        /// Gets the adapter at the given index; the same wrapper each time.
+        /// </summary>
+        public unsafe Adapter this[int index]
+        {
+            get
+            {
+                if (adapters[index] == null)
+                {
+                    IDXGIAdapter* pAdapter = null;
+                    int hr = factory.DXGIFactory->EnumAdapters((uint)index, &pAdapter);
+                    if (hr != 0)
+                        throw Module1.GenerateException(hr);
+                    adapters[index] = Adapter.FindAdapter(pAdapter);
+                    ((IUnknown*)pAdapter)->Release();
+                }
+                return adapters[index];
+            }
+        }
+
         internal void FreeCache()
         {
             for (int i = 0; i < adapters.Length; i++)

@@ -18,6 +18,17 @@ namespace DirectX.GraphicsInfrastructure
 			base.Dispose(disposing);
 		}
 
+		/// <summary>
+		/// Hands the watchdog to the native object, which holds it as private data.
+		/// </summary>
+		protected override void SetWatchDog(WatchDog* pDog)
+		{
+			_GUID name;
+			CopyGuid(WatchDogGuid, &name);
+			int hr = DXGIObject->SetPrivateDataInterface(&name, (IUnknown*)pDog);
+			if (hr != 0)
+				throw Module1.GenerateException(hr);
+		}
 		protected IDXGIObject* DXGIObject
 		{
 			get

@@ -13,5 +13,107 @@ namespace DirectX.GraphicsInfrastructure
 		public Device()
 		{
 		}
+
+		private static readonly System.Guid IID_IDXGIDevice = new System.Guid("54ec77fa-1377-44e6-8c32-88fd5f44c84c");
+
+		// The IDXGIDevice interface of a device (AddRef'd).
+		internal static unsafe IDXGIDevice* GetDXGIDevice(IUnknown* pDevice)
+		{
+			_GUID iid;
+			IDXGIDevice* pDXGIDevice = null;
+			DirectXObject.CopyGuid(IID_IDXGIDevice, &iid);
+			int hr = pDevice->QueryInterface(&iid, (void**)&pDXGIDevice);
+			if (hr != 0)
+				throw Module1.GenerateException(hr);
+			return pDXGIDevice;
+		}
+
+		/// <summary>Gets the adapter of a device.</summary>
+		internal static unsafe Adapter GetAdapter(IUnknown* pDevice)
+		{
+			IDXGIDevice* pDXGIDevice = GetDXGIDevice(pDevice);
+			try
+			{
+				IDXGIAdapter* pAdapter = null;
+				int hr = pDXGIDevice->GetAdapter(&pAdapter);
+				if (hr != 0)
+					throw Module1.GenerateException(hr);
+				Adapter adapter = Adapter.FindAdapter(pAdapter);
+				((IUnknown*)pAdapter)->Release();
+				return adapter;
+			}
+			finally
+			{
+				((IUnknown*)pDXGIDevice)->Release();
+			}
+		}
+
+		/// <summary>Gets the GPU thread priority of a device.</summary>
+		internal static unsafe int GetGPUThreadPriority(IUnknown* pDevice)
+		{
+			IDXGIDevice* pDXGIDevice = GetDXGIDevice(pDevice);
+			try
+			{
+				int priority;
+				int hr = pDXGIDevice->GetGPUThreadPriority(&priority);
+				if (hr != 0)
+					throw Module1.GenerateException(hr);
+				return priority;
+			}
+			finally
+			{
+				((IUnknown*)pDXGIDevice)->Release();
+			}
+		}
+
+		/// <summary>Sets the GPU thread priority of a device (-7 to 7).</summary>
+		internal static unsafe void SetGPUThreadPriority(IUnknown* pDevice, int priority)
+		{
+			IDXGIDevice* pDXGIDevice = GetDXGIDevice(pDevice);
+			try
+			{
+				int hr = pDXGIDevice->SetGPUThreadPriority(priority);
+				if (hr != 0)
+					throw Module1.GenerateException(hr);
+			}
+			finally
+			{
+				((IUnknown*)pDXGIDevice)->Release();
+			}
+		}
+
+		/// <summary>Gets the residency of each resource on a device.</summary>
+		internal static unsafe Residency[] QueryResourceResidency(IUnknown* pDevice, DirectXObject[] resources)
+		{
+			IDXGIDevice* pDXGIDevice = GetDXGIDevice(pDevice);
+			try
+			{
+				IUnknown*[] pResources = new IUnknown*[resources.Length];
+				for (int i = 0; i < resources.Length; i++)
+					pResources[i] = resources[i].NativeObject;
+				int[] status = new int[resources.Length];
+				fixed (IUnknown** ppResources = pResources)
+				fixed (int* pStatus = status)
+				{
+					int hr = pDXGIDevice->QueryResourceResidency(ppResources, pStatus, (uint)resources.Length);
+					if (hr != 0)
+						throw Module1.GenerateException(hr);
+				}
+				Residency[] residency = new Residency[status.Length];
+				for (int i = 0; i < status.Length; i++)
+					residency[i] = (Residency)status[i];
+				return residency;
+			}
+			finally
+			{
+				((IUnknown*)pDXGIDevice)->Release();
+			}
+		}
+
+		/// <summary>Gets the residency of one resource on a device.</summary>
+		internal static unsafe Residency QueryResourceResidency(IUnknown* pDevice, DirectXObject resource)
+		{
+			return QueryResourceResidency(pDevice, new DirectXObject[] { resource })[0];
+		}
 	}
 }

@@ -24,6 +24,36 @@ namespace DirectX.GraphicsInfrastructure
 
         #endregion
 
+        private static readonly System.Guid IID_IDXGIDeviceSubObject = new System.Guid("3d3e0379-f9de-4d58-bb6c-18d62992f1a6");
+
+        /// <summary>
+        /// Gets the Direct3D 10 device of a native device subobject (IDXGIDeviceSubObject::GetDevice).
+        /// </summary>
+        internal static IDevice GetDevice(void* pObject)
+        {
+            _GUID iid;
+            IDXGIDeviceSubObject* pSubObject = null;
+            ID3D10Device* pDevice = null;
+            CopyGuid(IID_IDXGIDeviceSubObject, &iid);
+            int hr = ((IUnknown*)pObject)->QueryInterface(&iid, (void**)&pSubObject);
+            if (hr != 0)
+                throw Module1.GenerateException(hr);
+            try
+            {
+                NativeInterfaceGuidAttribute.GetUnmanagedGuidForType(typeof(DirectX.Direct3D10.Device), &iid);
+                hr = pSubObject->GetDevice(&iid, (void**)&pDevice);
+                if (hr != 0)
+                    throw Module1.GenerateException(hr);
+                DirectX.Direct3D10.Device device = DirectX.Direct3D10.Device.FindDevice(pDevice);
+                ((IUnknown*)pDevice)->Release();
+                return device;
+            }
+            finally
+            {
+                ((IUnknown*)pSubObject)->Release();
+            }
+        }
+
         internal IDXGIDeviceSubObject* DXGIDeviceSubObject
 		{
 			get

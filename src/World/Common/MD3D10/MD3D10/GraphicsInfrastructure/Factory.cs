@@ -22,6 +22,23 @@ namespace DirectX.GraphicsInfrastructure
         {
         }
 
+        private static readonly System.Guid IID_IDXGIFactory = new System.Guid("7b7166ec-21c7-44ae-b21a-c9ae321ae369");
+
+        /// <summary>
+        /// Creates a DXGI factory.
+        /// </summary>
+        public Factory() : base((IDXGIObject*)null)
+        {
+            _GUID iid;
+            IDXGIFactory* pFactory = null;
+            CopyGuid(IID_IDXGIFactory, &iid);
+            int hr = Module1.CreateDXGIFactory(&iid, (void**)&pFactory);
+            if (hr != 0)
+                throw Module1.GenerateException(hr);
+            pUnknown = (IUnknown*)pFactory;
+            RegisterShadow();
+        }
+
         private void FreeAdapters()
         {
             AdapterCollection obj = adapters;

@@ -22,6 +22,15 @@ namespace DirectX
         private Guid guid;
 
         /// <summary>
+        /// Associates the native interface with the given guid, written as a string.
+        /// </summary>
+        /// <param name="guid">The guid of the native interface, "xxxxxxxx-xxxx-xxxx-xxxx-xxxxxxxxxxxx".</param>
+        public NativeInterfaceGuidAttribute(string guid)
+        {
+            this.guid = new Guid(guid);
+        }
+
+        /// <summary>
         /// Retrieves the <see cref="Guid"/>.
         /// </summary>
         public Guid Guid { get { return guid; } }

@@ -49,6 +49,39 @@ namespace DirectX.GraphicsInfrastructure
         /// <value>The number of <see cref="Output"/> objects in <see cref="OutputCollection"/>.</value>
         public int Count { get { return outputs.Length; } }
 
+        internal unsafe OutputCollection(Adapter adapter)
+        {
+            this.adapter = adapter;
+            uint count = 0;
+            IDXGIOutput* pOutput = null;
+            while (adapter.DXGIAdapter->EnumOutputs(count, &pOutput) == 0)
+            {
+                ((IUnknown*)pOutput)->Release();
+                count++;
+            }
+            outputs = new Output[count];
+        }
+
+        /// <summary>
+        /// Gets the output at the given index; the same wrapper each time.
+        /// </summary>
+        public unsafe Output this[int index]
+        {
+            get
+            {
+                if (outputs[index] == null)
+                {
+                    IDXGIOutput* pOutput = null;
+                    int hr = adapter.DXGIAdapter->EnumOutputs((uint)index, &pOutput);
+                    if (hr != 0)
+                        throw Module1.GenerateException(hr);
+                    outputs[index] = Output.FindOutput(pOutput);
+                    ((IUnknown*)pOutput)->Release();
+                }
+                return outputs[index];
+            }
+        }
+
         internal void FreeCache()
         {
             for (int i = 0; i < outputs.Length; i++)
