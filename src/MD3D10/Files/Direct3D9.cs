@@ -306,6 +306,16 @@ public class AdapterCollection : System.Collections.Generic.IEnumerable<Adapter>
 
 	#endregion
 
+	#region Constructors.
+
+	internal unsafe AdapterCollection(Factory factory)
+	{
+		this.factory = factory;
+		adapters = new Adapter[factory.m_pD3D9->GetAdapterCount()];
+	}
+
+	#endregion
+
 	#region Methods.
 
 	public virtual System.Collections.IEnumerator BaseGetEnumerator()
@@ -426,6 +436,23 @@ public abstract class Resource : DirectXObject
 	}
 
 	#endregion
+
+	#region Methods.
+
+	protected override unsafe void SetWatchDog(WatchDog* pDog)
+	{
+		Guid guid = WatchDogGuid;
+		Module1.CheckResult(D3D9Resource->SetPrivateData((_GUID*)&guid, pDog, (uint)sizeof(WatchDog*), 1));
+	}
+
+	#endregion
+
+	#region Members.
+
+	/// <summary>The private-data GUID under which a D3D9 object holds its <see cref="WatchDog"/>.</summary>
+	internal static readonly Guid WatchDogGuid = new Guid("6d3b9a4e-2f1c-4b7a-9e0d-5c8f3a1b2d47");
+
+	#endregion
 }
 
 public abstract class BaseTexture : Resource
@@ -458,6 +485,24 @@ public abstract class BaseTexture : Resource
 
 public class CubeTextureSurfaces
 {
+	#region Constructors.
+
+	internal unsafe CubeTextureSurfaces(CubeTexture texture, CubemapFace face)
+	{
+		this.texture = texture;
+		this.face = face;
+		surfaces = new Surface[texture.D3D9BaseTexture->GetLevelCount()];
+		for(int i = 0; i < surfaces.Length; i++)
+		{
+			IDirect3DSurface9* pSurface = null;
+			Module1.CheckResult(texture.D3D9CubeTexture->GetCubeMapSurface((int)face, (uint)i, &pSurface));
+			surfaces[i] = new Surface(pSurface);
+			((IUnknown*)pSurface)->Release();
+		}
+	}
+
+	#endregion
+
 	#region Methods.
 
 	internal void InternalDispose()
@@ -1426,6 +1471,25 @@ public class BackBuffers
 		get
 		{
 			return buffers.Length;
+		}
+	}
+
+	#endregion
+
+	#region Constructors.
+
+	internal unsafe BackBuffers(SwapChain swapChain)
+	{
+		this.swapChain = swapChain;
+		_D3DPRESENT_PARAMETERS_ presentParameters;
+		Module1.CheckResult(swapChain.pSwapChain->GetPresentParameters(&presentParameters));
+		buffers = new Surface[presentParameters.BackBufferCount];
+		for(int i = 0; i < buffers.Length; i++)
+		{
+			IDirect3DSurface9* pSurface = null;
+			Module1.CheckResult(swapChain.pSwapChain->GetBackBuffer((uint)i, 0, &pSurface));
+			buffers[i] = new Surface(pSurface);
+			((IUnknown*)pSurface)->Release();
 		}
 	}
 

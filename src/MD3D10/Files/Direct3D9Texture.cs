@@ -5,6 +5,23 @@ namespace DirectX.Direct3D9
 {
 public class TextureSurfaces
 {
+	#region Constructors.
+
+	internal unsafe TextureSurfaces(Texture texture)
+	{
+		this.texture = texture;
+		surfaces = new Surface[texture.D3D9BaseTexture->GetLevelCount()];
+		for(int i = 0; i < surfaces.Length; i++)
+		{
+			IDirect3DSurface9* pSurface = null;
+			Module1.CheckResult(texture.D3D9Texture->GetSurfaceLevel((uint)i, &pSurface));
+			surfaces[i] = new Surface(pSurface);
+			((IUnknown*)pSurface)->Release();
+		}
+	}
+
+	#endregion
+
 	#region Methods.
 
 	internal void InternalDispose()
@@ -100,6 +117,23 @@ public class Texture : BaseTexture
 
 public class VolumeTextureVolumes
 {
+	#region Constructors.
+
+	internal unsafe VolumeTextureVolumes(VolumeTexture texture)
+	{
+		this.texture = texture;
+		volumes = new Volume[texture.D3D9BaseTexture->GetLevelCount()];
+		for(int i = 0; i < volumes.Length; i++)
+		{
+			IDirect3DVolume9* pVolume = null;
+			Module1.CheckResult(texture.D3D9VolumeTexture->GetVolumeLevel((uint)i, &pVolume));
+			volumes[i] = new Volume(pVolume);
+			((IUnknown*)pVolume)->Release();
+		}
+	}
+
+	#endregion
+
 	#region Methods.
 
 	internal void InternalDispose()
@@ -216,6 +250,16 @@ public class Volume : DirectXObject
 			return (IDirect3DVolume9*)pUnknown;
 		}
 	}
+	#endregion
+
+	#region Methods.
+
+	protected override unsafe void SetWatchDog(WatchDog* pDog)
+	{
+		Guid guid = Resource.WatchDogGuid;
+		Module1.CheckResult(D3D9Volume->SetPrivateData((_GUID*)&guid, pDog, (uint)sizeof(WatchDog*), 1));
+	}
+
 	#endregion
 }
 }
