@@ -319,7 +319,7 @@ internal unsafe partial class Module1
   public static extern IDirect3D9* Direct3DCreate9(uint a);
   internal static _D3D10_SHADER_MACRO* GetNativeMacros(ShaderMacro* pThis)
   {
-    return (_D3D10_SHADER_MACRO*)(int)*(((int*)((byte*)pThis + 0)));
+    return *(((_D3D10_SHADER_MACRO**)((byte*)pThis + 0)));
   }
   internal static void CheckResult(int hr)
   {

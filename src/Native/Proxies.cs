@@ -15,6 +15,59 @@ namespace DirectX.Direct3D10
 	internal unsafe struct IncludeHandler
 	{
 		public void** lpVtbl;
+
+		private static void** vtable;
+
+		// A new handler block (Module1.@new, freed with Module1.delete) pointing at the shared vtable.
+		public static IncludeHandler* Create()
+		{
+			if (vtable == null)
+			{
+				void** table = (void**)System.Runtime.InteropServices.Marshal.AllocHGlobal(2 * sizeof(void*)).ToPointer();
+				table[0] = (delegate* unmanaged<IncludeHandler*, int, sbyte*, void*, void**, uint*, int>)&Open;
+				table[1] = (delegate* unmanaged<IncludeHandler*, void*, int>)&Close;
+				vtable = table;
+			}
+			IncludeHandler* pHandler = (IncludeHandler*)Module1.@new((uint)sizeof(IncludeHandler));
+			pHandler->lpVtbl = vtable;
+			return pHandler;
+		}
+
+		// ID3D10Include::Open: the stream the delegate opens, copied into a block Close frees.
+		[System.Runtime.InteropServices.UnmanagedCallersOnly]
+		private static int Open(IncludeHandler* pThis, int includeType, sbyte* pFileName, void* pParentData, void** ppData, uint* pBytes)
+		{
+			try
+			{
+				string name = System.Runtime.InteropServices.Marshal.PtrToStringAnsi(new System.IntPtr(pFileName));
+				System.IO.Stream stream = ShaderInclude.Open(new System.IntPtr(pThis), (IncludeType)includeType, name);
+				if (stream == null)
+					return unchecked((int)0x80004005);
+				byte[] data;
+				using (stream)
+				using (System.IO.MemoryStream memory = new System.IO.MemoryStream())
+				{
+					stream.CopyTo(memory);
+					data = memory.ToArray();
+				}
+				byte* pData = (byte*)Module1.@new((uint)data.Length);
+				System.Runtime.InteropServices.Marshal.Copy(data, 0, new System.IntPtr(pData), data.Length);
+				*ppData = pData;
+				*pBytes = (uint)data.Length;
+				return 0;
+			}
+			catch (System.Exception)
+			{
+				return unchecked((int)0x80004005);
+			}
+		}
+
+		// ID3D10Include::Close.
+		[System.Runtime.InteropServices.UnmanagedCallersOnly]
+		private static int Close(IncludeHandler* pThis, void* pData)
+		{
+			return Module1.IncludeHandlerClose(pThis, pData);
+		}
 	}
 
 	/// <summary>ID3DX10ThreadPump proxy handed to D3DX10: the vtable, then the pump it forwards to.</summary>

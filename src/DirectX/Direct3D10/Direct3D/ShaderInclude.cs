@@ -6,6 +6,21 @@ namespace DirectX.Direct3D10
 {
     internal unsafe class ShaderInclude : IDisposable
     {
+        // Makes the native ID3D10Include that answers #include through the delegate.
+        public ShaderInclude(OpenInclude include)
+        {
+            this.include = include;
+            pHandler = IncludeHandler.Create();
+            Object lock_sync = activeIncludes;
+            try
+            {
+                System.Threading.Monitor.Enter(lock_sync);
+                activeIncludes.Add(new IntPtr(pHandler), this);
+            }
+            finally
+            { System.Threading.Monitor.Exit(lock_sync); }
+        }
+
         public IncludeHandler* GetHandler()
         {
             return pHandler;
