@@ -45,6 +45,12 @@ namespace DirectX.Direct3D10 {
 		}
 
 		/// <summary>Releases unmanaged resources and performs other cleanup operations before the <see cref="DirectX.Direct3D10.Font" /> object is reclaimed by the garbage collector.</summary>
+		protected virtual unsafe void Dispose( bool disposing ) {
+			if( pFont != null ) {
+				((IUnknown*)pFont)->Release();
+				pFont = null;
+			}
+		}
 		public void Dispose() {
 			Dispose(true);
 			System.GC.SuppressFinalize(this);

@@ -184,6 +184,12 @@ namespace DirectX.Direct3D10 {
 		}
 
 		/// <summary>Releases unmanaged resources and performs other cleanup operations before the <see cref="DirectX.Direct3D10.SkinInfo" /> object is reclaimed by the garbage collector.</summary>
+		protected virtual unsafe void Dispose( bool disposing ) {
+			if( pSkinInfo != null ) {
+				((IUnknown*)pSkinInfo)->Release();
+				pSkinInfo = null;
+			}
+		}
 		public void Dispose() {
 			Dispose(true);
 			System.GC.SuppressFinalize(this);

@@ -117,6 +117,12 @@ namespace DirectX.Direct3D10 {
 		}
 
 		/// <summary>Releases unmanaged resources and performs other cleanup operations before the <see cref="DirectX.Direct3D10.Sprite" /> object is reclaimed by the garbage collector.</summary>
+		protected virtual unsafe void Dispose( bool disposing ) {
+			if( pSprite != null ) {
+				((IUnknown*)pSprite)->Release();
+				pSprite = null;
+			}
+		}
 		public void Dispose() {
 			Dispose(true);
 			System.GC.SuppressFinalize(this);

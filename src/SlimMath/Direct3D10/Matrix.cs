@@ -6,6 +6,15 @@ namespace DirectX
 	{
 		protected unsafe ID3DXMatrixStack *pStack;
 
+		protected virtual unsafe void Dispose(bool disposing)
+		{
+			if (pStack != null)
+			{
+				((IUnknown*)pStack)->Release();
+				pStack = null;
+			}
+		}
+
 		#region IDisposable Members
 		public void Dispose()
 		{
