@@ -113,7 +113,7 @@ UINT stub_format_bytes(DXGI_FORMAT format);
  */
 typedef struct StubResource {
     StubObject base;              /* ID3D10Buffer / ID3D10Texture1D / 2D / 3D vtable */
-    StubFacet dxgi;               /* IDXGIResource (and IDXGISurface for 2D textures) */
+    StubFacet dxgi;               /* IDXGIResource */
     void *device;                 /* ID3D10Device* of the device that made it (AddRef'd) */
     D3D10_RESOURCE_DIMENSION dimension;
     union { D3D10_BUFFER_DESC buffer; D3D10_TEXTURE1D_DESC tex1d; D3D10_TEXTURE2D_DESC tex2d; D3D10_TEXTURE3D_DESC tex3d; } desc;

@@ -32,7 +32,7 @@ namespace DirectX.GraphicsInfrastructure
 			this.output = output;
 			DXGI_GAMMA_CONTROL_CAPABILITIES caps;
 			int hr = output.DXGIOutput->GetGammaControlCapabilities(&caps);
-			if ( hr != 0 ) throw Module1.GenerateException(hr);
+			Module1.CheckResult(hr);
 			supportScaleAndOffset = caps.ScaleAndOffsetSupported != 0;
 		}
 
@@ -45,7 +45,7 @@ namespace DirectX.GraphicsInfrastructure
 			for ( int i = 0; i < count; i++ )
 				curve[i].Fill((DXGI_RGB*)(control.GammaCurve + 3 * i));
 			int hr = output.DXGIOutput->SetGammaControl(&control);
-			if ( hr != 0 ) throw Module1.GenerateException(hr);
+			Module1.CheckResult(hr);
 		}
 	}
 }

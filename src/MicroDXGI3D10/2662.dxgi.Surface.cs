@@ -17,7 +17,7 @@ namespace DirectX.GraphicsInfrastructure
 			{
 				DXGI_SURFACE_DESC desc;
 				int hr = DXGISurface->GetDesc(&desc);
-				if ( hr != 0 ) throw Module1.GenerateException(hr);
+				Module1.CheckResult(hr);
 				return desc;
 			}
 		}
@@ -43,7 +43,7 @@ namespace DirectX.GraphicsInfrastructure
 			IDXGIResource* pDXGIResource = null;
 			DirectXObject.CopyGuid(IID_IDXGIResource, &iid);
 			int hr = pResource->QueryInterface(&iid, (void**)&pDXGIResource);
-			if ( hr != 0 ) throw Module1.GenerateException(hr);
+			Module1.CheckResult(hr);
 			return pDXGIResource;
 		}
 
@@ -55,7 +55,7 @@ namespace DirectX.GraphicsInfrastructure
 			{
 				void* handle = null;
 				int hr = pDXGIResource->GetSharedHandle(&handle);
-				if ( hr != 0 ) throw Module1.GenerateException(hr);
+				Module1.CheckResult(hr);
 				return new ShareHandle(new System.IntPtr(handle));
 			}
 			finally { ((IUnknown*)pDXGIResource)->Release(); }
@@ -69,7 +69,7 @@ namespace DirectX.GraphicsInfrastructure
 			{
 				uint usage;
 				int hr = pDXGIResource->GetUsage(&usage);
-				if ( hr != 0 ) throw Module1.GenerateException(hr);
+				Module1.CheckResult(hr);
 				return (Usage)usage;
 			}
 			finally { ((IUnknown*)pDXGIResource)->Release(); }
@@ -83,12 +83,12 @@ namespace DirectX.GraphicsInfrastructure
 			try
 			{
 				_GUID iid;
-				DirectXObject.CopyGuid(new System.Guid("54ec77fa-1377-44e6-8c32-88fd5f44c84c"), &iid);
+				DirectXObject.CopyGuid(Device.IID_IDXGIDevice, &iid);
 				int hr = ((IDXGIDeviceSubObject*)pDXGIResource)->GetDevice(&iid, (void**)&pDevice);
-				if ( hr != 0 ) throw Module1.GenerateException(hr);
+				Module1.CheckResult(hr);
 				int status;
 				hr = pDevice->QueryResourceResidency(&pResource, &status, 1);
-				if ( hr != 0 ) throw Module1.GenerateException(hr);
+				Module1.CheckResult(hr);
 				return (Residency)status;
 			}
 			finally

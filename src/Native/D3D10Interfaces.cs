@@ -112,11 +112,6 @@ public unsafe struct ID3D10Device
 		((delegate* unmanaged<void*, uint, uint, ID3D10SamplerState**, void>)lpVtbl[55])(Unsafe.AsPointer(ref this), StartSlot, NumSamplers, ppSamplers);
 	}
 
-	public void SOGetTargets(uint NumBuffers, ID3D10Buffer** ppSOTargets, uint* pOffsets)
-	{
-		((delegate* unmanaged<void*, uint, ID3D10Buffer**, uint*, void>)lpVtbl[59])(Unsafe.AsPointer(ref this), NumBuffers, ppSOTargets, pOffsets);
-	}
-
 	public int CreateBuffer(D3D10_BUFFER_DESC* pDesc, D3D10_SUBRESOURCE_DATA* pInitialData, ID3D10Buffer** ppBuffer)
 	{
 		return ((delegate* unmanaged<void*, D3D10_BUFFER_DESC*, D3D10_SUBRESOURCE_DATA*, ID3D10Buffer**, int>)lpVtbl[71])(Unsafe.AsPointer(ref this), pDesc, pInitialData, ppBuffer);
@@ -135,11 +130,6 @@ public unsafe struct ID3D10Device
 	public int CheckFormatSupport(DXGI_FORMAT Format, uint* pFormatSupport)
 	{
 		return ((delegate* unmanaged<void*, DXGI_FORMAT, uint*, int>)lpVtbl[90])(Unsafe.AsPointer(ref this), Format, pFormatSupport);
-	}
-
-	public int CheckMultisampleQualityLevels(DXGI_FORMAT Format, uint SampleCount, uint* pNumQualityLevels)
-	{
-		return ((delegate* unmanaged<void*, DXGI_FORMAT, uint, uint*, int>)lpVtbl[91])(Unsafe.AsPointer(ref this), Format, SampleCount, pNumQualityLevels);
 	}
 
 	public void CheckCounterInfo(D3D10_COUNTER_INFO* pCounterInfo)

@@ -10,11 +10,6 @@ public unsafe struct IDXGIObject
 	{
 		return ((delegate* unmanaged<void*, _GUID*, IUnknown*, int>)lpVtbl[4])(Unsafe.AsPointer(ref this), Name, pUnknown);
 	}
-
-	public int GetParent(_GUID* riid, void** ppParent)
-	{
-		return ((delegate* unmanaged<void*, _GUID*, void**, int>)lpVtbl[6])(Unsafe.AsPointer(ref this), riid, ppParent);
-	}
 }
 
 public unsafe struct IDXGIFactory
@@ -51,16 +46,6 @@ public unsafe struct IDXGIOutput
 		return ((delegate* unmanaged<void*, DXGI_FORMAT, uint, uint*, DXGI_MODE_DESC*, int>)lpVtbl[8])(Unsafe.AsPointer(ref this), EnumFormat, Flags, pNumModes, pDesc);
 	}
 
-	public int TakeOwnership(IUnknown* pDevice, int Exclusive)
-	{
-		return ((delegate* unmanaged<void*, IUnknown*, int, int>)lpVtbl[11])(Unsafe.AsPointer(ref this), pDevice, Exclusive);
-	}
-
-	public void ReleaseOwnership()
-	{
-		((delegate* unmanaged<void*, void>)lpVtbl[12])(Unsafe.AsPointer(ref this));
-	}
-
 	public int GetGammaControlCapabilities(DXGI_GAMMA_CONTROL_CAPABILITIES* pGammaCaps)
 	{
 		return ((delegate* unmanaged<void*, DXGI_GAMMA_CONTROL_CAPABILITIES*, int>)lpVtbl[13])(Unsafe.AsPointer(ref this), pGammaCaps);
@@ -69,11 +54,6 @@ public unsafe struct IDXGIOutput
 	public int SetGammaControl(DXGI_GAMMA_CONTROL* pArray)
 	{
 		return ((delegate* unmanaged<void*, DXGI_GAMMA_CONTROL*, int>)lpVtbl[14])(Unsafe.AsPointer(ref this), pArray);
-	}
-
-	public int GetGammaControl(DXGI_GAMMA_CONTROL* pArray)
-	{
-		return ((delegate* unmanaged<void*, DXGI_GAMMA_CONTROL*, int>)lpVtbl[15])(Unsafe.AsPointer(ref this), pArray);
 	}
 
 	public int GetFrameStatistics(DXGI_FRAME_STATISTICS* pStats)

@@ -82,8 +82,10 @@ namespace DirectX.Tests
 					curve[i] = new RGBFloatColor(i / 2048f, i / 1024f, 1 - i / 1024f);
 				gamma.Set(curve);
 
+				// IDXGIOutput::GetGammaControl (slot 15) reads back what the output keeps.
 				DXGI_GAMMA_CONTROL control;
-				Assert.Equal(0, output.DXGIOutput->GetGammaControl(&control));
+				IDXGIOutput* pOutput = output.DXGIOutput;
+				Assert.Equal(0, ((delegate* unmanaged<void*, DXGI_GAMMA_CONTROL*, int>)pOutput->lpVtbl[15])(pOutput, &control));
 				Assert.Equal(1f, control.Scale.Red);
 				Assert.Equal(512 / 2048f, control.GammaCurve[3 * 512]);
 				Assert.Equal(512 / 1024f, control.GammaCurve[3 * 512 + 1]);

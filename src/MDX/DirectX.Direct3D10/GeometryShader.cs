@@ -82,8 +82,7 @@ namespace DirectX.Direct3D10
 					hr = device.D3D10Device->CreateGeometryShaderWithStreamOutput(bytecode.Code, (nuint)bytecode.Size,
 						pEntries, (uint)count, (uint)stride, &pShader);
 				}
-				if (hr != 0)
-					throw Module1.GenerateException(hr);
+				Module1.CheckResult(hr);
 				pUnknown = (IUnknown*)pShader;
 				RegisterShadow();
 			}

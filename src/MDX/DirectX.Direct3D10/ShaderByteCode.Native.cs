@@ -144,8 +144,7 @@ namespace DirectX.Direct3D10
 			{
 				ID3D10Blob* pText = null;
 				int hr = Module1.D3D10DisassembleShader(code, (uint)size, enableColorCode ? 1 : 0, (sbyte*)pComments.ToPointer(), &pText);
-				if (hr != 0)
-					throw Module1.GenerateException(hr);
+				Module1.CheckResult(hr);
 				string text = BlobText(pText);
 				((IUnknown*)pText)->Release();
 				return text;

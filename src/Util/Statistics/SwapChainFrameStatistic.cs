@@ -12,7 +12,7 @@ namespace DirectX.GraphicsInfrastructure
   protected override unsafe void GetStatistic(DXGI_FRAME_STATISTICS* stat)
   {
    int hr = swapChain.DXGISwapChain->GetFrameStatistics(stat);
-   if (hr != 0) throw Module1.GenerateException(hr);
+   Module1.CheckResult(hr);
   }
  }
 }

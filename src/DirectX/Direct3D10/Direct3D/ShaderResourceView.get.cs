@@ -77,10 +77,7 @@ namespace DirectX.Direct3D10
             {
                 System.Runtime.InteropServices.Marshal.FreeHGlobal(name);
             }
-            if (hr != 0)
-            {
-                throw Module1.GenerateException(hr);
-            }
+            Module1.CheckResult(hr);
             pUnknown = (IUnknown*)pView;
             RegisterShadow();
         }

@@ -22,8 +22,7 @@ namespace DirectX.Direct3D10
 			try
 			{
 				int hr = D3D10Asynchronous->GetData(data.ToPointer(), (uint)size, (uint)flags);
-				if (hr != 0)
-					throw Module1.GenerateException(hr);
+				Module1.CheckResult(hr);
 				return System.Runtime.InteropServices.Marshal.PtrToStructure(data, type);
 			}
 			finally

@@ -44,8 +44,7 @@ namespace DirectX.Direct3D10
 			ID3D10Device *pDevice = null;
 			IDXGIAdapter *pAdapter = (adapter != null) ? adapter.DXGIAdapter : null;
 			int hr = Module1.D3D10CreateDevice(pAdapter, D3D10_DRIVER_TYPE.D3D10_DRIVER_TYPE_HARDWARE, null, 0, 29, &pDevice);
-			if(hr != 0)
-				throw Module1.GenerateException(hr);
+			Module1.CheckResult(hr);
 			pUnknown = (IUnknown *)pDevice;
 			RegisterShadow();
 			Init();
@@ -59,8 +58,7 @@ namespace DirectX.Direct3D10
 			_GUID name;
 			CopyGuid(WatchDogGuid, &name);
 			int hr = D3D10Device->SetPrivateDataInterface(&name, (IUnknown *)pDog);
-			if(hr != 0)
-				throw Module1.GenerateException(hr);
+			Module1.CheckResult(hr);
 		}
 
 		public FormatSupportCollection FormatSupport

@@ -22,8 +22,7 @@ namespace DirectX.Direct3D10
 			_GUID name;
 			CopyGuid(WatchDogGuid, &name);
 			int hr = D3D10DeviceChild->SetPrivateDataInterface(&name, (IUnknown *)pDog);
-			if(hr != 0)
-				throw Module1.GenerateException(hr);
+			Module1.CheckResult(hr);
 		}
 
 		protected unsafe ID3D10DeviceChild *D3D10DeviceChild

@@ -66,8 +66,7 @@ namespace DirectX.Direct3D10
 				desc.MiscFlags = (uint)miscFlags;
 				ID3D10Buffer *pBuffer = null;
 				int hr = device.D3D10Device->CreateBuffer(&desc, (data != null) ? &initial : null, &pBuffer);
-				if (hr != 0)
-					throw Module1.GenerateException(hr);
+				Module1.CheckResult(hr);
 				pUnknown = (IUnknown *)pBuffer;
 				RegisterShadow();
 			}
@@ -125,8 +124,7 @@ namespace DirectX.Direct3D10
 			void *pData = null;
 			ConvertMode(mode, &map, &flags);
 			int hr = D3D10Buffer->Map(map, flags, &pData);
-			if (hr != 0)
-				throw Module1.GenerateException(hr);
+			Module1.CheckResult(hr);
 			int size = (int)Desc.ByteWidth;
 			mapped.Init(new IntPtr(pData), size, size);
 		}

@@ -79,8 +79,7 @@ namespace DirectX.Direct3D10
 			{
 				Marshal.FreeHGlobal(name);
 			}
-			if (hr != 0)
-				throw Module1.GenerateException(hr);
+			Module1.CheckResult(hr);
 			int type;
 			pResource->GetType(&type);
 			if (type != (int)dimension)
@@ -99,34 +98,28 @@ namespace DirectX.Direct3D10
 			uint flags;
 			ConvertMode(mode, &map, &flags);
 			int mip = subresource % mipLevels;
-			int rowPitch = Math.Max(1, width >> mip) * GetElementSize(Format);
-			int depthPitch = rowPitch * Math.Max(1, height >> mip);
-			int hr;
 			if (this is Texture3D)
 			{
 				D3D10_MAPPED_TEXTURE3D data;
-				hr = ((ID3D10Texture3D*)pUnknown)->Map((uint)subresource, map, flags, &data);
-				if (hr == 0)
-					mapped.Init(new IntPtr(data.pData), (int)data.RowPitch, (int)data.DepthPitch);
+				Module1.CheckResult(((ID3D10Texture3D*)pUnknown)->Map((uint)subresource, map, flags, &data));
+				mapped.Init(new IntPtr(data.pData), (int)data.RowPitch, (int)data.DepthPitch);
 			}
 			else if (this is Texture2D)
 			{
 				D3D10_MAPPED_TEXTURE2D data;
-				hr = ((ID3D10Texture2D*)pUnknown)->Map((uint)subresource, map, flags, &data);
-				if (hr == 0)
-					mapped.Init(new IntPtr(data.pData), (int)data.RowPitch, (int)data.RowPitch * Math.Max(1, height >> mip));
+				Module1.CheckResult(((ID3D10Texture2D*)pUnknown)->Map((uint)subresource, map, flags, &data));
+				mapped.Init(new IntPtr(data.pData), (int)data.RowPitch, (int)data.RowPitch * Math.Max(1, height >> mip));
 			}
 			else
 			{
 				void* pData = null;
-				hr = ((ID3D10Texture1D*)pUnknown)->Map((uint)subresource, map, flags, &pData);
-				if (hr == 0)
-					mapped.Init(new IntPtr(pData), rowPitch, depthPitch);
+				Module1.CheckResult(((ID3D10Texture1D*)pUnknown)->Map((uint)subresource, map, flags, &pData));
+				int rowPitch = Math.Max(1, width >> mip) * GetElementSize(Format);
+				mapped.Init(new IntPtr(pData), rowPitch, rowPitch);
 			}
-			if (hr != 0)
-				throw Module1.GenerateException(hr);
 		}
 
+		// Unmap is slot 11, Unmap(Subresource), on every texture interface.
 		public override unsafe void Unmap(MappedResource mapped)
 		{
 			((ID3D10Texture1D*)pUnknown)->Unmap((uint)mapped.SubResource);

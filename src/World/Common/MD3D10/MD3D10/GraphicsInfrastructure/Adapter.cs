@@ -66,8 +66,7 @@ namespace DirectX.GraphicsInfrastructure
             long version;
             CopyGuid(guid, &iid);
             int hr = DXGIAdapter->CheckInterfaceSupport(&iid, &version);
-            if (hr != 0)
-                throw Module1.GenerateException(hr);
+            Module1.CheckResult(hr);
             return new Version((int)((version >> 48) & 0xFFFF), (int)((version >> 32) & 0xFFFF),
                 (int)((version >> 16) & 0xFFFF), (int)(version & 0xFFFF));
         }

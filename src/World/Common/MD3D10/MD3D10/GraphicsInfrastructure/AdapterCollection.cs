@@ -54,8 +54,7 @@ namespace DirectX.GraphicsInfrastructure
                 {
                     IDXGIAdapter* pAdapter = null;
                     int hr = factory.DXGIFactory->EnumAdapters((uint)index, &pAdapter);
-                    if (hr != 0)
-                        throw Module1.GenerateException(hr);
+                    Module1.CheckResult(hr);
                     adapters[index] = Adapter.FindAdapter(pAdapter);
                     ((IUnknown*)pAdapter)->Release();
                 }

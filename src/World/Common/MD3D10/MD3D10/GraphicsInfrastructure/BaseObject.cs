@@ -26,8 +26,7 @@ namespace DirectX.GraphicsInfrastructure
 			_GUID name;
 			CopyGuid(WatchDogGuid, &name);
 			int hr = DXGIObject->SetPrivateDataInterface(&name, (IUnknown*)pDog);
-			if (hr != 0)
-				throw Module1.GenerateException(hr);
+			Module1.CheckResult(hr);
 		}
 		protected IDXGIObject* DXGIObject
 		{

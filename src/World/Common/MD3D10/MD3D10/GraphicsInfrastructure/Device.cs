@@ -14,7 +14,7 @@ namespace DirectX.GraphicsInfrastructure
 		{
 		}
 
-		private static readonly System.Guid IID_IDXGIDevice = new System.Guid("54ec77fa-1377-44e6-8c32-88fd5f44c84c");
+		internal static readonly System.Guid IID_IDXGIDevice = new System.Guid("54ec77fa-1377-44e6-8c32-88fd5f44c84c");
 
 		// The IDXGIDevice interface of a device (AddRef'd).
 		internal static unsafe IDXGIDevice* GetDXGIDevice(IUnknown* pDevice)
@@ -23,8 +23,7 @@ namespace DirectX.GraphicsInfrastructure
 			IDXGIDevice* pDXGIDevice = null;
 			DirectXObject.CopyGuid(IID_IDXGIDevice, &iid);
 			int hr = pDevice->QueryInterface(&iid, (void**)&pDXGIDevice);
-			if (hr != 0)
-				throw Module1.GenerateException(hr);
+			Module1.CheckResult(hr);
 			return pDXGIDevice;
 		}
 
@@ -36,8 +35,7 @@ namespace DirectX.GraphicsInfrastructure
 			{
 				IDXGIAdapter* pAdapter = null;
 				int hr = pDXGIDevice->GetAdapter(&pAdapter);
-				if (hr != 0)
-					throw Module1.GenerateException(hr);
+				Module1.CheckResult(hr);
 				Adapter adapter = Adapter.FindAdapter(pAdapter);
 				((IUnknown*)pAdapter)->Release();
 				return adapter;
@@ -56,8 +54,7 @@ namespace DirectX.GraphicsInfrastructure
 			{
 				int priority;
 				int hr = pDXGIDevice->GetGPUThreadPriority(&priority);
-				if (hr != 0)
-					throw Module1.GenerateException(hr);
+				Module1.CheckResult(hr);
 				return priority;
 			}
 			finally
@@ -73,8 +70,7 @@ namespace DirectX.GraphicsInfrastructure
 			try
 			{
 				int hr = pDXGIDevice->SetGPUThreadPriority(priority);
-				if (hr != 0)
-					throw Module1.GenerateException(hr);
+				Module1.CheckResult(hr);
 			}
 			finally
 			{
@@ -96,8 +92,7 @@ namespace DirectX.GraphicsInfrastructure
 				fixed (int* pStatus = status)
 				{
 					int hr = pDXGIDevice->QueryResourceResidency(ppResources, pStatus, (uint)resources.Length);
-					if (hr != 0)
-						throw Module1.GenerateException(hr);
+					Module1.CheckResult(hr);
 				}
 				Residency[] residency = new Residency[status.Length];
 				for (int i = 0; i < status.Length; i++)

@@ -33,8 +33,7 @@ namespace DirectX.GraphicsInfrastructure
             IDXGIFactory* pFactory = null;
             CopyGuid(IID_IDXGIFactory, &iid);
             int hr = Module1.CreateDXGIFactory(&iid, (void**)&pFactory);
-            if (hr != 0)
-                throw Module1.GenerateException(hr);
+            Module1.CheckResult(hr);
             pUnknown = (IUnknown*)pFactory;
             RegisterShadow();
         }

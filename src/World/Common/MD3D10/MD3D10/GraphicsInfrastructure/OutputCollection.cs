@@ -73,8 +73,7 @@ namespace DirectX.GraphicsInfrastructure
                 {
                     IDXGIOutput* pOutput = null;
                     int hr = adapter.DXGIAdapter->EnumOutputs((uint)index, &pOutput);
-                    if (hr != 0)
-                        throw Module1.GenerateException(hr);
+                    Module1.CheckResult(hr);
                     outputs[index] = Output.FindOutput(pOutput);
                     ((IUnknown*)pOutput)->Release();
                 }
