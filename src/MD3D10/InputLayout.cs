@@ -14,14 +14,14 @@ namespace DirectX.Direct3D10 {
 		/// <summary>Creates a <see cref="DirectX.Direct3D10.InputElement" />.</summary>
 		/// <param name="desc">Pointer to a description of a single element for the input-assembler stage.</param>
 		internal unsafe InputElement( D3D10_INPUT_ELEMENT_DESC* desc ) {
-			System.IntPtr semanticName = new System.IntPtr( *(int*)desc );
+			System.IntPtr semanticName = new System.IntPtr( desc->SemanticName );
 			this.semanticName		= Marshal.PtrToStringAnsi( semanticName );
-			this.semanticIndex		= *(int*)				((uint)desc + 4);
-			this.format				= (DirectX.GraphicsInfrastructure.Format)	(*(int*)((uint)desc + 8));
-			this.inputSlot			= *(int*)				((uint)desc +12);
-			this.alignedByteOffset	= *(int*)				((uint)desc +16);
-			this.inputSlotClass		= (InputClassification)	(*(int*)((uint)desc +20));
-			this.instanceDataStepRate= *(int*)				((uint)desc +24);
+			this.semanticIndex		= (int)					desc->SemanticIndex;
+			this.format				= (DirectX.GraphicsInfrastructure.Format)	desc->Format;
+			this.inputSlot			= (int)					desc->InputSlot;
+			this.alignedByteOffset	= (int)					desc->AlignedByteOffset;
+			this.inputSlotClass		= (InputClassification)	desc->InputSlotClass;
+			this.instanceDataStepRate= (int)				desc->InstanceDataStepRate;
 		}
 
 		/// <summary>Creates a <see cref="DirectX.Direct3D10.InputElement" />.</summary>
@@ -102,13 +102,13 @@ namespace DirectX.Direct3D10 {
 		/// <param name="desc">Pointer to a description of a single element for the input-assembler stage.</param>
 		unsafe internal void Fill( D3D10_INPUT_ELEMENT_DESC* desc ) {
 			System.IntPtr semanticName = Marshal.StringToCoTaskMemAnsi( this.semanticName );
-			*(int*) desc = semanticName.ToInt32();
-			*(int*)((uint)desc + 4) = this.semanticIndex;
-			*(int*)((uint)desc + 8) = (int)this.format;
-			*(int*)((uint)desc +12) = this.inputSlot;
-			*(int*)((uint)desc +16) = this.alignedByteOffset;
-			*(int*)((uint)desc +20) = (int)this.inputSlotClass;
-			*(int*)((uint)desc +24) = this.instanceDataStepRate;
+			desc->SemanticName			= (sbyte*) semanticName;
+			desc->SemanticIndex			= (uint) this.semanticIndex;
+			desc->Format				= (DXGI_FORMAT) this.format;
+			desc->InputSlot				= (uint) this.inputSlot;
+			desc->AlignedByteOffset		= (uint) this.alignedByteOffset;
+			desc->InputSlotClass		= (int) this.inputSlotClass;
+			desc->InstanceDataStepRate	= (uint) this.instanceDataStepRate;
 		}
 	}
 
@@ -186,14 +186,14 @@ namespace DirectX.Direct3D10 {
 			}
 
 			System.IntPtr semanticName = Marshal.StringToCoTaskMemAnsi( field.Name ); 
-			*(int*) element = semanticName.ToInt32();
-			*(int*)((uint)element+4) = 0;
-			*(int*)((uint)element+8) = (int) DirectX.GraphicsInfrastructure.FormatAttribute.GetUnmanagedFormatForType( field.FieldType );
-			*(int*)((uint)element+12)= slot;
-			*(int*)((uint)element+16)= *rOffset;
+			element->SemanticName = (sbyte*) semanticName;
+			element->SemanticIndex = 0;
+			element->Format = DirectX.GraphicsInfrastructure.FormatAttribute.GetUnmanagedFormatForType( field.FieldType );
+			element->InputSlot = (uint) slot;
+			element->AlignedByteOffset = (uint) *rOffset;
 			int stepRate = InstanceDataStepRateAttribute.GetStepRate( field );
-			*(int*)((uint)element+24)= 0;
-			*(int*)((uint)element+20)= 1;
+			element->InstanceDataStepRate = (uint) stepRate;
+			element->InputSlotClass = (int)( stepRate != 0 ? InputClassification.PerInstanceData : InputClassification.PerVertexData );
 			*rOffset += Marshal.SizeOf( field.FieldType );
 		}
 	}

@@ -142,18 +142,18 @@ namespace DirectX.Direct3D10 {
 		/// <param name="rInfo">Unmanaged pointer to <c>D3DX10_INTERSECT_INFO</c>.</param>
 		unsafe internal MeshIntersect( _D3DX10_INTERSECT_INFO* rInfo ) {
 			this.face		= *(int*)	rInfo;
-			this.u			= *(float*)	((uint)rInfo+4);
-			this.v			= *(float*)	((uint)rInfo+8);
-			this.distance	= *(float*)	((uint)rInfo+12);
+			this.u			= *(float*)	((byte*)rInfo+4);
+			this.v			= *(float*)	((byte*)rInfo+8);
+			this.distance	= *(float*)	((byte*)rInfo+12);
 		}
 
 		/// <summary>Set a <see cref="DirectX.Direct3D10.MeshIntersect" />.</summary>
 		/// <param name="rInfo">Unmanaged pointer to <c>D3DX10_INTERSECT_INFO</c>.</param>
 		unsafe internal void Set( _D3DX10_INTERSECT_INFO* rInfo ) {
 			this.face		= *(int*)	rInfo;
-			this.u			= *(float*)	((uint)rInfo+4);
-			this.v			= *(float*)	((uint)rInfo+8);
-			this.distance	= *(float*)	((uint)rInfo+12);
+			this.u			= *(float*)	((byte*)rInfo+4);
+			this.v			= *(float*)	((byte*)rInfo+8);
+			this.distance	= *(float*)	((byte*)rInfo+12);
 		}
 
 		/// <summary>Gets zero-based index of the face that was hit.</summary>

@@ -176,11 +176,14 @@ namespace DirectX.Tests
 			using (Buffer<int> staging = new Buffer<int>(device, 4, Usage.Staging, BindFlags.None, CPUAccessFlags.Read, ResourceMiscFlags.None))
 			{
 				target.UpdateSubresource(0, new Box(), new[] { 1, 2, 3, 4 }, 16, 16);
+				Box second = new Box();
+				second.Left = 4; second.Right = 8; second.Bottom = 1; second.Back = 1;
+				target.UpdateSubresource(0, second, new[] { 7 }, 4, 4);
 				// ID3D10Device::CopyResource (slot 33) brings it where the CPU can read it.
 				ID3D10Device* pDevice = device.D3D10Device;
 				((delegate* unmanaged<void*, void*, void*, void>)pDevice->lpVtbl[33])(pDevice, staging.D3D10Buffer, target.D3D10Buffer);
 				using (MappedArray<int> array = new MappedArray<int>(staging, 0, ResourceMapMode.Read))
-					Assert.Equal(new[] { 1, 2, 3, 4 }, new[] { array[0], array[1], array[2], array[3] });
+					Assert.Equal(new[] { 1, 7, 3, 4 }, new[] { array[0], array[1], array[2], array[3] });
 			}
 		}
 	}

@@ -20,7 +20,8 @@ namespace DirectX.Direct3D10
 
         public unsafe void Assign(IUnknown* pUnk)
 		{
-			lockHandle.Free();
+			if (lockHandle.IsAllocated)
+				lockHandle.Free();
         }
     }
 }

@@ -13,7 +13,7 @@ namespace DirectX.Direct3D10
 		}
 
 		/// <summary>
-		/// Gets the data of the query or counter as an instance of the given value type.
+		/// Gets the data of the query or counter as an instance of the given value type, or null while it is not yet available.
 		/// </summary>
 		public unsafe object GetData(System.Type type, AsyncGetDataFlags flags)
 		{
@@ -22,6 +22,8 @@ namespace DirectX.Direct3D10
 			try
 			{
 				int hr = D3D10Asynchronous->GetData(data.ToPointer(), (uint)size, (uint)flags);
+				if (hr == 1)
+					return null;
 				Module1.CheckResult(hr);
 				return System.Runtime.InteropServices.Marshal.PtrToStructure(data, type);
 			}

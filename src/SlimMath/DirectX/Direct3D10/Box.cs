@@ -15,7 +15,7 @@ namespace DirectX.Direct3D10
 		/// <summary>
 		/// Gets or sets the left dimension of the volume.
 		/// </summary>
-		int Left
+		public int Left
 		{
 			get { return left; }
 			set { left = value; }
@@ -24,7 +24,7 @@ namespace DirectX.Direct3D10
 		/// <summary>
 		/// Gets or sets the top dimension of the volume.
 		/// </summary>
-		int Top
+		public int Top
 		{
 			get { return top; }
 			set { top = value; }
@@ -33,7 +33,7 @@ namespace DirectX.Direct3D10
 		/// <summary>
 		/// Gets or sets the front dimension of the volume.
 		/// </summary>
-		int Front
+		public int Front
 		{
 			get { return front; }
 			set { front = value; }
@@ -42,7 +42,7 @@ namespace DirectX.Direct3D10
 		/// <summary>
 		/// Gets or sets the right dimension of the volume.
 		/// </summary>
-		int Right
+		public int Right
 		{
 			get { return right; }
 			set { right = value; }
@@ -51,7 +51,7 @@ namespace DirectX.Direct3D10
 		/// <summary>
 		/// Gets or sets the bottom dimension of the volume.
 		/// </summary>
-		int Bottom
+		public int Bottom
 		{
 			get { return bottom; }
 			set { bottom = value; }
@@ -60,7 +60,7 @@ namespace DirectX.Direct3D10
 		/// <summary>
 		/// Gets or sets the back dimension of the volume.
 		/// </summary>
-		int Back
+		public int Back
 		{
 			get { return back; }
 			set { back = value; }
