@@ -8,17 +8,17 @@ namespace DirectX.GraphicsInfrastructure
 	public struct A8UnsignedNormalized
 	{
 		#region memory definition
-		[MarshalAs(UnmanagedType.I1)]
-		private	sbyte				alpha;
+		[MarshalAs(UnmanagedType.U1)]
+		private	byte				alpha;
 		#endregion
 
 		#region constructor
 		public			A8UnsignedNormalized				(byte A)
-		{ alpha = (sbyte)A; }
+		{ alpha = A; }
 		#endregion
 
 		#region Properties
-		public	sbyte			A
+		public	byte			A
 		{
 			get { return alpha; }
 			set { alpha=value; }

@@ -46,9 +46,17 @@ namespace DirectX.Tests
 				Adapter adapter = factory.Adapters[0];
 				Version version = adapter.CheckInterface(typeof(DirectX.Direct3D10.Device));
 				Assert.Equal(10, version.Major);
-				Assert.Throws<UnsupportedException>(() => adapter.CheckInterface(typeof(DirectX.Direct3D10.Texture2D)));
+				Assert.Equal(new Version(0, 0, 0, 0), adapter.CheckInterface(typeof(DirectX.Direct3D10.Texture2D)));
 				Assert.Throws<ArgumentException>(() => adapter.CheckInterface(typeof(string)));
 			}
+		}
+
+		[Fact]
+		public void PixelStructsAndRotationsCarryTheirNativeValues()
+		{
+			Assert.Equal(Format.R32G32B32SignedInteger, (Format)FormatAttribute.GetUnmanagedFormatForType(typeof(R32G32B32SignedInteger)));
+			Assert.Equal(200, new A8UnsignedNormalized(200).A);
+			Assert.Equal(3, (int)ModeRotation.Rotate180);
 		}
 
 		[Fact]

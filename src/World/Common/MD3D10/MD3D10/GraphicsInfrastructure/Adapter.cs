@@ -63,10 +63,11 @@ namespace DirectX.GraphicsInfrastructure
         internal Version CheckInterface(Guid guid)
         {
             _GUID iid;
-            long version;
+            long version = 0;
             CopyGuid(guid, &iid);
             int hr = DXGIAdapter->CheckInterfaceSupport(&iid, &version);
-            Module1.CheckResult(hr);
+            if (hr != unchecked((int)0x887A0004))
+                Module1.CheckResult(hr);
             return new Version((int)((version >> 48) & 0xFFFF), (int)((version >> 32) & 0xFFFF),
                 (int)((version >> 16) & 0xFFFF), (int)(version & 0xFFFF));
         }

@@ -243,7 +243,7 @@ namespace DirectX.GraphicsInfrastructure
     /// <summary>
     /// The format of R32G32B32-Int.
     /// </summary>
-    [Format(Format.R32G32B32UnsignedInteger)]
+    [Format(Format.R32G32B32SignedInteger)]
     public struct R32G32B32SignedInteger
     {
         private int r;
