@@ -63,7 +63,7 @@ namespace DirectX
 		public static unsafe Float4x4 operator +(Float4x4 left, Float4x4 right)
 		{
 			Float4x4 result = new Float4x4();
-			Module1.AddMatrices((D3DXMATRIX*)&left, (D3DXMATRIX*)&result, (D3DXMATRIX*)&right);
+			NativeMethods.AddMatrices((D3DXMATRIX*)&left, (D3DXMATRIX*)&result, (D3DXMATRIX*)&right);
 			return result;
 		}
 
@@ -73,7 +73,7 @@ namespace DirectX
 		public static unsafe Float4x4 operator -(Float4x4 left, Float4x4 right)
 		{
 			Float4x4 result = new Float4x4();
-			Module1.SubtractMatrices((D3DXMATRIX*)&left, (D3DXMATRIX*)&result, (D3DXMATRIX*)&right);
+			NativeMethods.SubtractMatrices((D3DXMATRIX*)&left, (D3DXMATRIX*)&result, (D3DXMATRIX*)&right);
 			return result;
 		}
 

@@ -137,7 +137,7 @@ namespace DirectX
 		{
 			if(result.Length<vector.Length) throw new ArgumentException();
 			fixed(Float2* pV=vector) fixed(Float4* pOut=result)
-				Module1.D3DXVec2TransformArray((D3DXVECTOR4*)pOut, (uint)sizeof(Float4), (D3DXVECTOR2*)pV, (uint)sizeof(Float2), (D3DXMATRIX*)&sourceFloat4x4, (uint)vector.Length);
+				NativeMethods.D3DXVec2TransformArray((D3DXVECTOR4*)pOut, (uint)sizeof(Float4), (D3DXVECTOR2*)pV, (uint)sizeof(Float2), (D3DXMATRIX*)&sourceFloat4x4, (uint)vector.Length);
 		}
 		/// <summary>Transforms the points by the matrix into result, projected back to w = 1.</summary>
 		public static unsafe void	TransformCoordinate
@@ -145,7 +145,7 @@ namespace DirectX
 		{
 			if(result.Length<vector.Length) throw new ArgumentException();
 			fixed(Float2* pV=vector) fixed(Float2* pOut=result)
-				Module1.D3DXVec2TransformCoordArray((D3DXVECTOR2*)pOut, (uint)sizeof(Float2), (D3DXVECTOR2*)pV, (uint)sizeof(Float2), (D3DXMATRIX*)&sourceFloat4x4, (uint)vector.Length);
+				NativeMethods.D3DXVec2TransformCoordArray((D3DXVECTOR2*)pOut, (uint)sizeof(Float2), (D3DXVECTOR2*)pV, (uint)sizeof(Float2), (D3DXMATRIX*)&sourceFloat4x4, (uint)vector.Length);
 		}
 		/// <summary>Transforms the normals by the matrix into result, without translation.</summary>
 		public static unsafe void	TransformNormal
@@ -153,7 +153,7 @@ namespace DirectX
 		{
 			if(result.Length<vector.Length) throw new ArgumentException();
 			fixed(Float2* pV=vector) fixed(Float2* pOut=result)
-				Module1.D3DXVec2TransformNormalArray((D3DXVECTOR2*)pOut, (uint)sizeof(Float2), (D3DXVECTOR2*)pV, (uint)sizeof(Float2), (D3DXMATRIX*)&sourceFloat4x4, (uint)vector.Length);
+				NativeMethods.D3DXVec2TransformNormalArray((D3DXVECTOR2*)pOut, (uint)sizeof(Float2), (D3DXVECTOR2*)pV, (uint)sizeof(Float2), (D3DXMATRIX*)&sourceFloat4x4, (uint)vector.Length);
 		}
 		// Properties
 		/// <summary> vector X element</summary>

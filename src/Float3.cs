@@ -203,7 +203,7 @@ namespace DirectX
         {
             if (result.Length < vector.Length) throw new ArgumentException();
             fixed (Float3* pV = vector) fixed (Float4* pOut = result)
-                Module1.D3DXVec3TransformArray((D3DXVECTOR4*)pOut, (uint)sizeof(Float4), (D3DXVECTOR3*)pV, (uint)sizeof(Float3), (D3DXMATRIX*)&sourceMatrix, (uint)vector.Length);
+                NativeMethods.D3DXVec3TransformArray((D3DXVECTOR4*)pOut, (uint)sizeof(Float4), (D3DXVECTOR3*)pV, (uint)sizeof(Float3), (D3DXMATRIX*)&sourceMatrix, (uint)vector.Length);
         }
 
         /// <summary>
@@ -213,7 +213,7 @@ namespace DirectX
         {
             if (result.Length < vector.Length) throw new ArgumentException();
             fixed (Float3* pV = vector) fixed (Float3* pOut = result)
-                Module1.D3DXVec3TransformCoordArray((D3DXVECTOR3*)pOut, (uint)sizeof(Float3), (D3DXVECTOR3*)pV, (uint)sizeof(Float3), (D3DXMATRIX*)&sourceMatrix, (uint)vector.Length);
+                NativeMethods.D3DXVec3TransformCoordArray((D3DXVECTOR3*)pOut, (uint)sizeof(Float3), (D3DXVECTOR3*)pV, (uint)sizeof(Float3), (D3DXMATRIX*)&sourceMatrix, (uint)vector.Length);
         }
 
         /// <summary>
@@ -223,7 +223,7 @@ namespace DirectX
         {
             if (result.Length < vector.Length) throw new ArgumentException();
             fixed (Float3* pV = vector) fixed (Float3* pOut = result)
-                Module1.D3DXVec3TransformNormalArray((D3DXVECTOR3*)pOut, (uint)sizeof(Float3), (D3DXVECTOR3*)pV, (uint)sizeof(Float3), (D3DXMATRIX*)&sourceMatrix, (uint)vector.Length);
+                NativeMethods.D3DXVec3TransformNormalArray((D3DXVECTOR3*)pOut, (uint)sizeof(Float3), (D3DXVECTOR3*)pV, (uint)sizeof(Float3), (D3DXMATRIX*)&sourceMatrix, (uint)vector.Length);
         }
 
         /// <summary>

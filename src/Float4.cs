@@ -165,7 +165,7 @@ namespace DirectX
         {
             if (result.Length < vector.Length) throw new ArgumentException();
             fixed (Float4* pV = vector) fixed (Float4* pOut = result)
-                Module1.D3DXVec4TransformArray((D3DXVECTOR4*)pOut, (uint)sizeof(Float4), (D3DXVECTOR4*)pV, (uint)sizeof(Float4), (D3DXMATRIX*)&sourceMatrix, (uint)vector.Length);
+                NativeMethods.D3DXVec4TransformArray((D3DXVECTOR4*)pOut, (uint)sizeof(Float4), (D3DXVECTOR4*)pV, (uint)sizeof(Float4), (D3DXMATRIX*)&sourceMatrix, (uint)vector.Length);
         }
 
         /// <summary>

@@ -24,7 +24,7 @@ namespace DirectX.Direct3D10
 				int hr = D3D10Asynchronous->GetData(data.ToPointer(), (uint)size, (uint)flags);
 				if (hr == 1)
 					return null;
-				Module1.CheckResult(hr);
+				NativeMethods.CheckResult(hr);
 				return System.Runtime.InteropServices.Marshal.PtrToStructure(data, type);
 			}
 			finally

@@ -43,8 +43,8 @@ namespace DirectX.Direct3D10
 		{
 			ID3D10Device *pDevice = null;
 			IDXGIAdapter *pAdapter = (adapter != null) ? adapter.DXGIAdapter : null;
-			int hr = Module1.D3D10CreateDevice(pAdapter, D3D10_DRIVER_TYPE.D3D10_DRIVER_TYPE_HARDWARE, null, 0, 29, &pDevice);
-			Module1.CheckResult(hr);
+			int hr = NativeMethods.D3D10CreateDevice(pAdapter, D3D10_DRIVER_TYPE.D3D10_DRIVER_TYPE_HARDWARE, null, 0, 29, &pDevice);
+			NativeMethods.CheckResult(hr);
 			pUnknown = (IUnknown *)pDevice;
 			RegisterShadow();
 			Init();
@@ -58,7 +58,7 @@ namespace DirectX.Direct3D10
 			_GUID name;
 			CopyGuid(WatchDogGuid, &name);
 			int hr = D3D10Device->SetPrivateDataInterface(&name, (IUnknown *)pDog);
-			Module1.CheckResult(hr);
+			NativeMethods.CheckResult(hr);
 		}
 
 		public FormatSupportCollection FormatSupport
@@ -126,12 +126,12 @@ namespace DirectX.Direct3D10
 
 		public unsafe int DriverLevel
 		{
-			get { return (int)Module1.D3DX10GetDriverLevel(D3D10Device); }
+			get { return (int)NativeMethods.D3DX10GetDriverLevel(D3D10Device); }
 		}
 
 		public unsafe void UnsetAllDeviceObjects()
 		{
-			Module1.D3DX10UnsetAllDeviceObjects(D3D10Device);
+			NativeMethods.D3DX10UnsetAllDeviceObjects(D3D10Device);
 		}
 
 		#region IDevice Members

@@ -22,7 +22,7 @@ namespace DirectX.Direct3D10
 			_GUID name;
 			CopyGuid(WatchDogGuid, &name);
 			int hr = D3D10DeviceChild->SetPrivateDataInterface(&name, (IUnknown *)pDog);
-			Module1.CheckResult(hr);
+			NativeMethods.CheckResult(hr);
 		}
 
 		protected unsafe ID3D10DeviceChild *D3D10DeviceChild

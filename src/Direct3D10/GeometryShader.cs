@@ -82,7 +82,7 @@ namespace DirectX.Direct3D10
 					hr = device.D3D10Device->CreateGeometryShaderWithStreamOutput(bytecode.Code, (nuint)bytecode.Size,
 						pEntries, (uint)count, (uint)stride, &pShader);
 				}
-				Module1.CheckResult(hr);
+				NativeMethods.CheckResult(hr);
 				pUnknown = (IUnknown*)pShader;
 				RegisterShadow();
 			}

@@ -66,7 +66,7 @@ namespace DirectX.Direct3D10
 				desc.MiscFlags = (uint)miscFlags;
 				ID3D10Buffer *pBuffer = null;
 				int hr = device.D3D10Device->CreateBuffer(&desc, (data != null) ? &initial : null, &pBuffer);
-				Module1.CheckResult(hr);
+				NativeMethods.CheckResult(hr);
 				pUnknown = (IUnknown *)pBuffer;
 				RegisterShadow();
 			}
@@ -124,7 +124,7 @@ namespace DirectX.Direct3D10
 			void *pData = null;
 			ConvertMode(mode, &map, &flags);
 			int hr = D3D10Buffer->Map(map, flags, &pData);
-			Module1.CheckResult(hr);
+			NativeMethods.CheckResult(hr);
 			int size = (int)Desc.ByteWidth;
 			mapped.Init(new IntPtr(pData), size, size);
 		}

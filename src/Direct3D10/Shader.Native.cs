@@ -52,10 +52,10 @@ namespace DirectX.Direct3D10
                 ID3D10Include* pInclude = (handler != null) ? (ID3D10Include*)handler.GetHandler() : null;
                 int hr;
                 if (source != null)
-                    hr = Module1.D3DX10PreprocessShaderFromMemory(source, (uint)length, (sbyte*)name,
-                        Module1.GetNativeMacros(&macros), pInclude, null, &pText, &pErrors, null);
+                    hr = NativeMethods.D3DX10PreprocessShaderFromMemory(source, (uint)length, (sbyte*)name,
+                        NativeMethods.GetNativeMacros(&macros), pInclude, null, &pText, &pErrors, null);
                 else
-                    hr = Module1.D3DX10PreprocessShaderFromFileW(name, Module1.GetNativeMacros(&macros), pInclude,
+                    hr = NativeMethods.D3DX10PreprocessShaderFromFileW(name, NativeMethods.GetNativeMacros(&macros), pInclude,
                         null, &pText, &pErrors, null);
                 if (hr != 0)
                     throw ShaderByteCode.CompileException(hr, pErrors);

@@ -30,7 +30,7 @@ namespace DirectX.Direct3D10
 
 		internal static unsafe void FreeMacros(ShaderMacro* macros)
 		{
-			_D3D10_SHADER_MACRO* pMacros = Module1.GetNativeMacros(macros);
+			_D3D10_SHADER_MACRO* pMacros = NativeMethods.GetNativeMacros(macros);
 			if (pMacros == null)
 				return;
 			for (_D3D10_SHADER_MACRO* p = pMacros; p->Name != null; p++)
@@ -52,7 +52,7 @@ namespace DirectX.Direct3D10
 		internal static unsafe Exception CompileException(int hr, ID3D10Blob* pErrors)
 		{
 			if (pErrors == null)
-				return Module1.GenerateException(hr);
+				return NativeMethods.GenerateException(hr);
 			string message = BlobText(pErrors);
 			((IUnknown*)pErrors)->Release();
 			return new CompilerException(hr, message);
@@ -108,11 +108,11 @@ namespace DirectX.Direct3D10
 				ID3D10Include* pInclude = (handler != null) ? (ID3D10Include*)handler.GetHandler() : null;
 				int hr;
 				if (source != null)
-					hr = Module1.D3DX10CompileFromMemory(source, (uint)length, (sbyte*)name, Module1.GetNativeMacros(&macros),
+					hr = NativeMethods.D3DX10CompileFromMemory(source, (uint)length, (sbyte*)name, NativeMethods.GetNativeMacros(&macros),
 						pInclude, (sbyte*)function.ToPointer(), (sbyte*)target.ToPointer(), (uint)shaderFlags, (uint)effectFlags,
 						GetPump(pump), &pShader, &pErrors, null);
 				else
-					hr = Module1.D3DX10CompileFromFileW(name, Module1.GetNativeMacros(&macros), pInclude,
+					hr = NativeMethods.D3DX10CompileFromFileW(name, NativeMethods.GetNativeMacros(&macros), pInclude,
 						(sbyte*)function.ToPointer(), (sbyte*)target.ToPointer(), (uint)shaderFlags, (uint)effectFlags,
 						GetPump(pump), &pShader, &pErrors, null);
 				if (hr != 0)
@@ -143,8 +143,8 @@ namespace DirectX.Direct3D10
 			try
 			{
 				ID3D10Blob* pText = null;
-				int hr = Module1.D3D10DisassembleShader(code, (uint)size, enableColorCode ? 1 : 0, (sbyte*)pComments.ToPointer(), &pText);
-				Module1.CheckResult(hr);
+				int hr = NativeMethods.D3D10DisassembleShader(code, (uint)size, enableColorCode ? 1 : 0, (sbyte*)pComments.ToPointer(), &pText);
+				NativeMethods.CheckResult(hr);
 				string text = BlobText(pText);
 				((IUnknown*)pText)->Release();
 				return text;

@@ -72,7 +72,7 @@ namespace DirectX.Direct3D10
                 finally
                 { System.Threading.Monitor.Exit(lock_sync); }
 
-                Module1.delete((void*)pHandler);
+                NativeMethods.delete((void*)pHandler);
                 pHandler = null;
             }
         }

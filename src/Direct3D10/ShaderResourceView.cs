@@ -71,13 +71,13 @@ namespace DirectX.Direct3D10
             int hr;
             try
             {
-                hr = Module1.D3DX10CreateShaderResourceViewFromFileW(device.D3D10Device, (char*)name.ToPointer(), (D3DX10_IMAGE_LOAD_INFO*)(nint)pLoadInfo, pPump, &pView, null);
+                hr = NativeMethods.D3DX10CreateShaderResourceViewFromFileW(device.D3D10Device, (char*)name.ToPointer(), (D3DX10_IMAGE_LOAD_INFO*)(nint)pLoadInfo, pPump, &pView, null);
             }
             finally
             {
                 System.Runtime.InteropServices.Marshal.FreeHGlobal(name);
             }
-            Module1.CheckResult(hr);
+            NativeMethods.CheckResult(hr);
             pUnknown = (IUnknown*)pView;
             RegisterShadow();
         }

@@ -88,7 +88,7 @@ namespace DirectX.Direct3D10
             get
             {
                 IntPtr interopString = 
-                    new IntPtr((void*)Module1.D3D10GetGeometryShaderProfile(device.D3D10Device));
+                    new IntPtr((void*)NativeMethods.D3D10GetGeometryShaderProfile(device.D3D10Device));
                 return Marshal.PtrToStringAnsi(interopString);
             }
         }
@@ -105,7 +105,7 @@ namespace DirectX.Direct3D10
             get
             {
                 IntPtr interopString = 
-                    new IntPtr((void*)Module1.D3D10GetPixelShaderProfile(device.D3D10Device));
+                    new IntPtr((void*)NativeMethods.D3D10GetPixelShaderProfile(device.D3D10Device));
                 return Marshal.PtrToStringAnsi(interopString);
             }
         }
@@ -122,7 +122,7 @@ namespace DirectX.Direct3D10
             get
             {
                 IntPtr interopString = 
-                    new IntPtr((void*)Module1.D3D10GetVertexShaderProfile(device.D3D10Device));
+                    new IntPtr((void*)NativeMethods.D3D10GetVertexShaderProfile(device.D3D10Device));
                 return Marshal.PtrToStringAnsi(interopString);
             }
         }

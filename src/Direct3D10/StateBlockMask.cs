@@ -9,7 +9,7 @@ namespace DirectX.Direct3D10
 	{
 		public unsafe StateBlockMask()
 		{
-			pMask = (_D3D10_STATE_BLOCK_MASK*)Module1.@new(76u);
+			pMask = (_D3D10_STATE_BLOCK_MASK*)NativeMethods.@new(76u);
 			GC.AddMemoryPressure(76L);
 		}
 		#region Operations
@@ -18,10 +18,10 @@ namespace DirectX.Direct3D10
 		{
 			int hr;
 			
-			hr = Module1.D3D10StateBlockMaskDisableAll(pMask);
+			hr = NativeMethods.D3D10StateBlockMaskDisableAll(pMask);
 
 			if (hr != 0)
-				throw Module1.GenerateException(hr);
+				throw NativeMethods.GenerateException(hr);
 		}
 		#endregion
 		#region EnableAll
@@ -29,10 +29,10 @@ namespace DirectX.Direct3D10
 		{
 			int hr;
 			
-			hr = Module1.D3D10StateBlockMaskEnableAll(pMask);
+			hr = NativeMethods.D3D10StateBlockMaskEnableAll(pMask);
 
 			if (hr != 0)
-				throw Module1.GenerateException(hr);
+				throw NativeMethods.GenerateException(hr);
 		}
 		#endregion
 		#region Enable
@@ -40,11 +40,11 @@ namespace DirectX.Direct3D10
 		{
 			int hr;
 			
-			hr = Module1.D3D10StateBlockMaskEnableCapture(pMask, (_D3D10_DEVICE_STATE_TYPES)type,
+			hr = NativeMethods.D3D10StateBlockMaskEnableCapture(pMask, (_D3D10_DEVICE_STATE_TYPES)type,
 				(uint)rangeStart, (uint)rangeEnd);
 
 			if (hr != 0)
-				throw Module1.GenerateException(hr);
+				throw NativeMethods.GenerateException(hr);
 		}
 		#endregion
 		#region Disable
@@ -52,11 +52,11 @@ namespace DirectX.Direct3D10
 		{
 			int hr;
 			
-			hr = Module1.D3D10StateBlockMaskDisableCapture(pMask, (_D3D10_DEVICE_STATE_TYPES)type,
+			hr = NativeMethods.D3D10StateBlockMaskDisableCapture(pMask, (_D3D10_DEVICE_STATE_TYPES)type,
 				(uint)rangeStart, (uint)rangeEnd);
 
 			if (hr != 0)
-				throw Module1.GenerateException(hr);
+				throw NativeMethods.GenerateException(hr);
 		}
 		#endregion
 		#region GetSettings
@@ -66,7 +66,7 @@ namespace DirectX.Direct3D10
 		{
 			int hr;
 			
-			hr = Module1.D3D10StateBlockMaskGetSetting(pMask, (_D3D10_DEVICE_STATE_TYPES)type,
+			hr = NativeMethods.D3D10StateBlockMaskGetSetting(pMask, (_D3D10_DEVICE_STATE_TYPES)type,
 				(uint)0);
 
 			return (hr == 1) ? true : false;
@@ -80,7 +80,7 @@ namespace DirectX.Direct3D10
 		{
 			int hr;
 			
-			hr = Module1.D3D10StateBlockMaskGetSetting(pMask, (_D3D10_DEVICE_STATE_TYPES)type,
+			hr = NativeMethods.D3D10StateBlockMaskGetSetting(pMask, (_D3D10_DEVICE_STATE_TYPES)type,
 				(uint)entry);
 
 			return (hr == 1) ? true : false;
@@ -93,10 +93,10 @@ namespace DirectX.Direct3D10
 			int hr;
 			StateBlockMask result = new StateBlockMask();
 			
-			hr = Module1.D3D10StateBlockMaskDifference(a.pMask, b.pMask, result.pMask);
+			hr = NativeMethods.D3D10StateBlockMaskDifference(a.pMask, b.pMask, result.pMask);
 
 			if (hr != 0)
-				throw Module1.GenerateException(hr);
+				throw NativeMethods.GenerateException(hr);
 			return result;
 		}
 		#endregion
@@ -106,10 +106,10 @@ namespace DirectX.Direct3D10
 			int hr;
 			StateBlockMask result = new StateBlockMask();
 			
-			hr = Module1.D3D10StateBlockMaskIntersect(a.pMask, b.pMask, result.pMask);
+			hr = NativeMethods.D3D10StateBlockMaskIntersect(a.pMask, b.pMask, result.pMask);
 
 			if (hr != 0)
-				throw Module1.GenerateException(hr);
+				throw NativeMethods.GenerateException(hr);
 			return result;
 		}
 		#endregion
@@ -119,10 +119,10 @@ namespace DirectX.Direct3D10
 			int hr;
 			StateBlockMask result = new StateBlockMask();
 			
-			hr = Module1.D3D10StateBlockMaskUnion(a.pMask, b.pMask, result.pMask);
+			hr = NativeMethods.D3D10StateBlockMaskUnion(a.pMask, b.pMask, result.pMask);
 
 			if (hr != 0)
-				throw Module1.GenerateException(hr);
+				throw NativeMethods.GenerateException(hr);
 			return result;
 		}
 
@@ -149,7 +149,7 @@ namespace DirectX.Direct3D10
 			{
 				if (pMask != null)
 				{
-					Module1.delete((void*)pMask);
+					NativeMethods.delete((void*)pMask);
 					GC.RemoveMemoryPressure(76L);
 					pMask = null;
 				}
@@ -158,7 +158,7 @@ namespace DirectX.Direct3D10
 			{
 				if (pMask != null)
 				{
-					Module1.delete((void*)pMask);
+					NativeMethods.delete((void*)pMask);
 					GC.RemoveMemoryPressure(76L);
 					pMask = null;
 				}

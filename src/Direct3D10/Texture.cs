@@ -36,16 +36,16 @@ namespace DirectX.Direct3D10
 		public unsafe void Save(string filename, ImageFileFormat format)
 		{
 			System.IntPtr FilenameIntPtr = System.Runtime.InteropServices.Marshal.StringToHGlobalUni(filename);
-			int hr = Module1.D3DX10SaveTextureToFileW(D3D10Resource, (D3DX10_IMAGE_FILE_FORMAT)format, (char*)FilenameIntPtr.ToPointer());
+			int hr = NativeMethods.D3DX10SaveTextureToFileW(D3D10Resource, (D3DX10_IMAGE_FILE_FORMAT)format, (char*)FilenameIntPtr.ToPointer());
 			System.Runtime.InteropServices.Marshal.FreeHGlobal(FilenameIntPtr);
 
 			if (hr != 0)
-				throw Module1.GenerateException(hr);
+				throw NativeMethods.GenerateException(hr);
 		}
 
 		public unsafe void Filter(int sourceLevel, MipFilter filter)
 		{
-			Module1.D3DX10FilterTexture(D3D10Resource, (uint)sourceLevel, (uint)filter);
+			NativeMethods.D3DX10FilterTexture(D3D10Resource, (uint)sourceLevel, (uint)filter);
 		}
 
 		protected unsafe Texture() : base(null)
@@ -73,13 +73,13 @@ namespace DirectX.Direct3D10
 			int hr;
 			try
 			{
-				hr = Module1.D3DX10CreateTextureFromFileW(device.D3D10Device, (char*)name.ToPointer(), (D3DX10_IMAGE_LOAD_INFO*)(nint)pLoadInfo, GetPump(pump), &pResource, null);
+				hr = NativeMethods.D3DX10CreateTextureFromFileW(device.D3D10Device, (char*)name.ToPointer(), (D3DX10_IMAGE_LOAD_INFO*)(nint)pLoadInfo, GetPump(pump), &pResource, null);
 			}
 			finally
 			{
 				Marshal.FreeHGlobal(name);
 			}
-			Module1.CheckResult(hr);
+			NativeMethods.CheckResult(hr);
 			int type;
 			pResource->GetType(&type);
 			if (type != (int)dimension)
@@ -101,19 +101,19 @@ namespace DirectX.Direct3D10
 			if (this is Texture3D)
 			{
 				D3D10_MAPPED_TEXTURE3D data;
-				Module1.CheckResult(((ID3D10Texture3D*)pUnknown)->Map((uint)subresource, map, flags, &data));
+				NativeMethods.CheckResult(((ID3D10Texture3D*)pUnknown)->Map((uint)subresource, map, flags, &data));
 				mapped.Init(new IntPtr(data.pData), (int)data.RowPitch, (int)data.DepthPitch);
 			}
 			else if (this is Texture2D)
 			{
 				D3D10_MAPPED_TEXTURE2D data;
-				Module1.CheckResult(((ID3D10Texture2D*)pUnknown)->Map((uint)subresource, map, flags, &data));
+				NativeMethods.CheckResult(((ID3D10Texture2D*)pUnknown)->Map((uint)subresource, map, flags, &data));
 				mapped.Init(new IntPtr(data.pData), (int)data.RowPitch, (int)data.RowPitch * Math.Max(1, height >> mip));
 			}
 			else
 			{
 				void* pData = null;
-				Module1.CheckResult(((ID3D10Texture1D*)pUnknown)->Map((uint)subresource, map, flags, &pData));
+				NativeMethods.CheckResult(((ID3D10Texture1D*)pUnknown)->Map((uint)subresource, map, flags, &pData));
 				int rowPitch = Math.Max(1, width >> mip) * GetElementSize(Format);
 				mapped.Init(new IntPtr(pData), rowPitch, rowPitch);
 			}

@@ -49,10 +49,10 @@ namespace DirectX.Direct3D10
         {
 	        int _retValue;
             ID3D10Texture2D *pDest = (ID3D10Texture2D*)pUnknown;
-            _retValue = Module1.D3DX10ComputeNormalMap((ID3D10Texture2D*)source.pUnknown, (uint)flags, (uint)channel, amplitude, pDest);
+            _retValue = NativeMethods.D3DX10ComputeNormalMap((ID3D10Texture2D*)source.pUnknown, (uint)flags, (uint)channel, amplitude, pDest);
 	        if (_retValue != 0)
 	        {
-                throw(Module1.GenerateException(_retValue));
+                throw(NativeMethods.GenerateException(_retValue));
 	        }
         }
 

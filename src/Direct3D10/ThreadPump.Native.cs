@@ -15,7 +15,7 @@ namespace DirectX.Direct3D10
         {
             if (pProxy != null)
             {
-                Module1.delete(pProxy);
+                NativeMethods.delete(pProxy);
                 pProxy = null;
             }
             if (pPump != null)

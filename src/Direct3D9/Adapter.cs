@@ -33,7 +33,7 @@ namespace DirectX.Direct3D9 {
 			_D3DDISPLAYMODE mode;
 			int hr = this.m_pD3D9->EnumAdapterModes( this.id, (int)format, (uint)index, &mode );
 			if( hr < 0 ) {
-				throw Module1.GenerateException( hr );
+				throw NativeMethods.GenerateException( hr );
 			}
 			return new DisplayMode( &mode );
 		}
@@ -45,7 +45,7 @@ namespace DirectX.Direct3D9 {
 			_D3DCAPS9 caps;
 			int hr = this.m_pD3D9->GetDeviceCaps( this.id, (int)deviceType, &caps );
 			if( hr < 0 ) {
-				throw Module1.GenerateException( hr );
+				throw NativeMethods.GenerateException( hr );
 			}
 			return new Capabilities( &caps );
 		}

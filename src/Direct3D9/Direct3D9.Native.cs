@@ -76,7 +76,7 @@ public partial class Device
 		IDirect3DDevice9* pDevice = null;
 		int hr = adapter.m_pD3D9->CreateDevice(adapter.id, (int)deviceType, (void*)focusWindow, (uint)createFlags, &presentParameters, &pDevice);
 		if(hr < 0)
-			throw Module1.GenerateException(hr);
+			throw NativeMethods.GenerateException(hr);
 		m_pD3DDevice = pDevice;
 
 		input = new DeviceInput(this);
@@ -109,7 +109,7 @@ public partial class TextureStage
 		uint value;
 		int hr = device.m_pD3DDevice->GetTextureStageState((uint)stage, type, &value);
 		if(hr < 0)
-			throw Module1.GenerateException(hr);
+			throw NativeMethods.GenerateException(hr);
 		return value;
 	}
 
@@ -125,7 +125,7 @@ public partial class Sampler
 		uint value;
 		int hr = device.m_pD3DDevice->GetSamplerState((uint)id, type, &value);
 		if(hr < 0)
-			throw Module1.GenerateException(hr);
+			throw NativeMethods.GenerateException(hr);
 		return value;
 	}
 
@@ -139,10 +139,10 @@ public partial class Surface
 	private unsafe void Update(nint pDestPoint, Surface source, nint pSourceRect)
 	{
 		IDirect3DDevice9* pDevice = null;
-		Module1.CheckResult(D3D9Resource->GetDevice(&pDevice));
+		NativeMethods.CheckResult(D3D9Resource->GetDevice(&pDevice));
 		try
 		{
-			Module1.CheckResult(pDevice->UpdateSurface(source.D3D9Surface, (tagRECT*)pSourceRect, D3D9Surface, (tagPOINT*)pDestPoint));
+			NativeMethods.CheckResult(pDevice->UpdateSurface(source.D3D9Surface, (tagRECT*)pSourceRect, D3D9Surface, (tagPOINT*)pDestPoint));
 		}
 		finally
 		{
@@ -153,10 +153,10 @@ public partial class Surface
 	private unsafe void StretchRect(nint pDestRect, Surface source, nint pSourceRect, TextureFilter filter)
 	{
 		IDirect3DDevice9* pDevice = null;
-		Module1.CheckResult(D3D9Resource->GetDevice(&pDevice));
+		NativeMethods.CheckResult(D3D9Resource->GetDevice(&pDevice));
 		try
 		{
-			Module1.CheckResult(pDevice->StretchRect(source.D3D9Surface, (tagRECT*)pSourceRect, D3D9Surface, (tagRECT*)pDestRect, (int)filter));
+			NativeMethods.CheckResult(pDevice->StretchRect(source.D3D9Surface, (tagRECT*)pSourceRect, D3D9Surface, (tagRECT*)pDestRect, (int)filter));
 		}
 		finally
 		{

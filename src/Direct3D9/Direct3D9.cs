@@ -442,7 +442,7 @@ public abstract class Resource : DirectXObject
 	protected override unsafe void SetWatchDog(WatchDog* pDog)
 	{
 		Guid guid = WatchDogGuid;
-		Module1.CheckResult(D3D9Resource->SetPrivateData((_GUID*)&guid, pDog, (uint)sizeof(WatchDog*), 1));
+		NativeMethods.CheckResult(D3D9Resource->SetPrivateData((_GUID*)&guid, pDog, (uint)sizeof(WatchDog*), 1));
 	}
 
 	#endregion
@@ -495,7 +495,7 @@ public class CubeTextureSurfaces
 		for(int i = 0; i < surfaces.Length; i++)
 		{
 			IDirect3DSurface9* pSurface = null;
-			Module1.CheckResult(texture.D3D9CubeTexture->GetCubeMapSurface((int)face, (uint)i, &pSurface));
+			NativeMethods.CheckResult(texture.D3D9CubeTexture->GetCubeMapSurface((int)face, (uint)i, &pSurface));
 			surfaces[i] = new Surface(pSurface);
 			((IUnknown*)pSurface)->Release();
 		}
@@ -1482,12 +1482,12 @@ public class BackBuffers
 	{
 		this.swapChain = swapChain;
 		_D3DPRESENT_PARAMETERS_ presentParameters;
-		Module1.CheckResult(swapChain.pSwapChain->GetPresentParameters(&presentParameters));
+		NativeMethods.CheckResult(swapChain.pSwapChain->GetPresentParameters(&presentParameters));
 		buffers = new Surface[presentParameters.BackBufferCount];
 		for(int i = 0; i < buffers.Length; i++)
 		{
 			IDirect3DSurface9* pSurface = null;
-			Module1.CheckResult(swapChain.pSwapChain->GetBackBuffer((uint)i, 0, &pSurface));
+			NativeMethods.CheckResult(swapChain.pSwapChain->GetBackBuffer((uint)i, 0, &pSurface));
 			buffers[i] = new Surface(pSurface);
 			((IUnknown*)pSurface)->Release();
 		}

@@ -14,7 +14,7 @@ public class TextureSurfaces
 		for(int i = 0; i < surfaces.Length; i++)
 		{
 			IDirect3DSurface9* pSurface = null;
-			Module1.CheckResult(texture.D3D9Texture->GetSurfaceLevel((uint)i, &pSurface));
+			NativeMethods.CheckResult(texture.D3D9Texture->GetSurfaceLevel((uint)i, &pSurface));
 			surfaces[i] = new Surface(pSurface);
 			((IUnknown*)pSurface)->Release();
 		}
@@ -126,7 +126,7 @@ public class VolumeTextureVolumes
 		for(int i = 0; i < volumes.Length; i++)
 		{
 			IDirect3DVolume9* pVolume = null;
-			Module1.CheckResult(texture.D3D9VolumeTexture->GetVolumeLevel((uint)i, &pVolume));
+			NativeMethods.CheckResult(texture.D3D9VolumeTexture->GetVolumeLevel((uint)i, &pVolume));
 			volumes[i] = new Volume(pVolume);
 			((IUnknown*)pVolume)->Release();
 		}
@@ -257,7 +257,7 @@ public class Volume : DirectXObject
 	protected override unsafe void SetWatchDog(WatchDog* pDog)
 	{
 		Guid guid = Resource.WatchDogGuid;
-		Module1.CheckResult(D3D9Volume->SetPrivateData((_GUID*)&guid, pDog, (uint)sizeof(WatchDog*), 1));
+		NativeMethods.CheckResult(D3D9Volume->SetPrivateData((_GUID*)&guid, pDog, (uint)sizeof(WatchDog*), 1));
 	}
 
 	#endregion

@@ -67,7 +67,7 @@ namespace DirectX.GraphicsInfrastructure
             CopyGuid(guid, &iid);
             int hr = DXGIAdapter->CheckInterfaceSupport(&iid, &version);
             if (hr != unchecked((int)0x887A0004))
-                Module1.CheckResult(hr);
+                NativeMethods.CheckResult(hr);
             return new Version((int)((version >> 48) & 0xFFFF), (int)((version >> 32) & 0xFFFF),
                 (int)((version >> 16) & 0xFFFF), (int)(version & 0xFFFF));
         }

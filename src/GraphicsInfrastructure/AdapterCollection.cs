@@ -54,7 +54,7 @@ namespace DirectX.GraphicsInfrastructure
                 {
                     IDXGIAdapter* pAdapter = null;
                     int hr = factory.DXGIFactory->EnumAdapters((uint)index, &pAdapter);
-                    Module1.CheckResult(hr);
+                    NativeMethods.CheckResult(hr);
                     adapters[index] = Adapter.FindAdapter(pAdapter);
                     ((IUnknown*)pAdapter)->Release();
                 }

@@ -26,7 +26,7 @@ namespace DirectX.GraphicsInfrastructure
 			_GUID name;
 			CopyGuid(WatchDogGuid, &name);
 			int hr = DXGIObject->SetPrivateDataInterface(&name, (IUnknown*)pDog);
-			Module1.CheckResult(hr);
+			NativeMethods.CheckResult(hr);
 		}
 		protected IDXGIObject* DXGIObject
 		{

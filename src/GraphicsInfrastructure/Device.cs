@@ -23,7 +23,7 @@ namespace DirectX.GraphicsInfrastructure
 			IDXGIDevice* pDXGIDevice = null;
 			DirectXObject.CopyGuid(IID_IDXGIDevice, &iid);
 			int hr = pDevice->QueryInterface(&iid, (void**)&pDXGIDevice);
-			Module1.CheckResult(hr);
+			NativeMethods.CheckResult(hr);
 			return pDXGIDevice;
 		}
 
@@ -35,7 +35,7 @@ namespace DirectX.GraphicsInfrastructure
 			{
 				IDXGIAdapter* pAdapter = null;
 				int hr = pDXGIDevice->GetAdapter(&pAdapter);
-				Module1.CheckResult(hr);
+				NativeMethods.CheckResult(hr);
 				Adapter adapter = Adapter.FindAdapter(pAdapter);
 				((IUnknown*)pAdapter)->Release();
 				return adapter;
@@ -54,7 +54,7 @@ namespace DirectX.GraphicsInfrastructure
 			{
 				int priority;
 				int hr = pDXGIDevice->GetGPUThreadPriority(&priority);
-				Module1.CheckResult(hr);
+				NativeMethods.CheckResult(hr);
 				return priority;
 			}
 			finally
@@ -70,7 +70,7 @@ namespace DirectX.GraphicsInfrastructure
 			try
 			{
 				int hr = pDXGIDevice->SetGPUThreadPriority(priority);
-				Module1.CheckResult(hr);
+				NativeMethods.CheckResult(hr);
 			}
 			finally
 			{
@@ -92,7 +92,7 @@ namespace DirectX.GraphicsInfrastructure
 				fixed (int* pStatus = status)
 				{
 					int hr = pDXGIDevice->QueryResourceResidency(ppResources, pStatus, (uint)resources.Length);
-					Module1.CheckResult(hr);
+					NativeMethods.CheckResult(hr);
 				}
 				Residency[] residency = new Residency[status.Length];
 				for (int i = 0; i < status.Length; i++)

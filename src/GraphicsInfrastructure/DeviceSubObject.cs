@@ -36,12 +36,12 @@ namespace DirectX.GraphicsInfrastructure
             ID3D10Device* pDevice = null;
             CopyGuid(IID_IDXGIDeviceSubObject, &iid);
             int hr = ((IUnknown*)pObject)->QueryInterface(&iid, (void**)&pSubObject);
-            Module1.CheckResult(hr);
+            NativeMethods.CheckResult(hr);
             try
             {
                 NativeInterfaceGuidAttribute.GetUnmanagedGuidForType(typeof(DirectX.Direct3D10.Device), &iid);
                 hr = pSubObject->GetDevice(&iid, (void**)&pDevice);
-                Module1.CheckResult(hr);
+                NativeMethods.CheckResult(hr);
                 DirectX.Direct3D10.Device device = DirectX.Direct3D10.Device.FindDevice(pDevice);
                 ((IUnknown*)pDevice)->Release();
                 return device;

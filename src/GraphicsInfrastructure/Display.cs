@@ -175,7 +175,7 @@ namespace DirectX.GraphicsInfrastructure
 			void* pSurface = null;
 			NativeInterfaceGuidAttribute.GetUnmanagedGuidForType(surfaceType, &iid);
 			int hr = DXGISwapChain->GetBuffer((uint)buffer, &iid, &pSurface);
-			Module1.CheckResult(hr);
+			NativeMethods.CheckResult(hr);
 			try
 			{
 				object value = FindWrapper((IUnknown*)pSurface);

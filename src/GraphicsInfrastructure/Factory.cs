@@ -32,8 +32,8 @@ namespace DirectX.GraphicsInfrastructure
             _GUID iid;
             IDXGIFactory* pFactory = null;
             CopyGuid(IID_IDXGIFactory, &iid);
-            int hr = Module1.CreateDXGIFactory(&iid, (void**)&pFactory);
-            Module1.CheckResult(hr);
+            int hr = NativeMethods.CreateDXGIFactory(&iid, (void**)&pFactory);
+            NativeMethods.CheckResult(hr);
             pUnknown = (IUnknown*)pFactory;
             RegisterShadow();
         }

@@ -32,7 +32,7 @@ namespace DirectX.GraphicsInfrastructure
 			this.output = output;
 			DXGI_GAMMA_CONTROL_CAPABILITIES caps;
 			int hr = output.DXGIOutput->GetGammaControlCapabilities(&caps);
-			Module1.CheckResult(hr);
+			NativeMethods.CheckResult(hr);
 			supportScaleAndOffset = caps.ScaleAndOffsetSupported != 0;
 		}
 
@@ -45,7 +45,7 @@ namespace DirectX.GraphicsInfrastructure
 			for ( int i = 0; i < count; i++ )
 				curve[i].Fill((DXGI_RGB*)(control.GammaCurve + 3 * i));
 			int hr = output.DXGIOutput->SetGammaControl(&control);
-			Module1.CheckResult(hr);
+			NativeMethods.CheckResult(hr);
 		}
 	}
 }

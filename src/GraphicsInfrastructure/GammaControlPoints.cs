@@ -10,7 +10,7 @@ namespace DirectX.GraphicsInfrastructure
 		{
 			DXGI_GAMMA_CONTROL_CAPABILITIES caps;
 			int hr = output.DXGIOutput->GetGammaControlCapabilities(&caps);
-			Module1.CheckResult(hr);
+			NativeMethods.CheckResult(hr);
 			min = caps.MinConvertedValue;
 			max = caps.MaxConvertedValue;
 			points = new float[System.Math.Min(caps.NumGammaControlPoints, 1025u)];

@@ -73,7 +73,7 @@ namespace DirectX.GraphicsInfrastructure
                 {
                     IDXGIOutput* pOutput = null;
                     int hr = adapter.DXGIAdapter->EnumOutputs((uint)index, &pOutput);
-                    Module1.CheckResult(hr);
+                    NativeMethods.CheckResult(hr);
                     outputs[index] = Output.FindOutput(pOutput);
                     ((IUnknown*)pOutput)->Release();
                 }

@@ -27,14 +27,14 @@ namespace DirectX.GraphicsInfrastructure
 		{
 			uint count = 0;
 			int hr = output.DXGIOutput->GetDisplayModeList((DXGI_FORMAT)format, 0, &count, null);
-			Module1.CheckResult(hr);
+			NativeMethods.CheckResult(hr);
 			DXGI_MODE_DESC[] descs = new DXGI_MODE_DESC[count];
 			fixed ( DXGI_MODE_DESC* pDescs = descs )
 			{
 				if ( count != 0 )
 				{
 					hr = output.DXGIOutput->GetDisplayModeList((DXGI_FORMAT)format, 0, &count, pDescs);
-					Module1.CheckResult(hr);
+					NativeMethods.CheckResult(hr);
 				}
 				modes = new ModeDescription[count];
 				for ( int i = 0; i < modes.Length; i++ )

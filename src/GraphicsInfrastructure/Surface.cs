@@ -17,7 +17,7 @@ namespace DirectX.GraphicsInfrastructure
 			{
 				DXGI_SURFACE_DESC desc;
 				int hr = DXGISurface->GetDesc(&desc);
-				Module1.CheckResult(hr);
+				NativeMethods.CheckResult(hr);
 				return desc;
 			}
 		}
@@ -43,7 +43,7 @@ namespace DirectX.GraphicsInfrastructure
 			IDXGIResource* pDXGIResource = null;
 			DirectXObject.CopyGuid(IID_IDXGIResource, &iid);
 			int hr = pResource->QueryInterface(&iid, (void**)&pDXGIResource);
-			Module1.CheckResult(hr);
+			NativeMethods.CheckResult(hr);
 			return pDXGIResource;
 		}
 
@@ -55,7 +55,7 @@ namespace DirectX.GraphicsInfrastructure
 			{
 				void* handle = null;
 				int hr = pDXGIResource->GetSharedHandle(&handle);
-				Module1.CheckResult(hr);
+				NativeMethods.CheckResult(hr);
 				return new ShareHandle(new System.IntPtr(handle));
 			}
 			finally { ((IUnknown*)pDXGIResource)->Release(); }
@@ -69,7 +69,7 @@ namespace DirectX.GraphicsInfrastructure
 			{
 				uint usage;
 				int hr = pDXGIResource->GetUsage(&usage);
-				Module1.CheckResult(hr);
+				NativeMethods.CheckResult(hr);
 				return (Usage)usage;
 			}
 			finally { ((IUnknown*)pDXGIResource)->Release(); }
@@ -85,10 +85,10 @@ namespace DirectX.GraphicsInfrastructure
 				_GUID iid;
 				DirectXObject.CopyGuid(Device.IID_IDXGIDevice, &iid);
 				int hr = ((IDXGIDeviceSubObject*)pDXGIResource)->GetDevice(&iid, (void**)&pDevice);
-				Module1.CheckResult(hr);
+				NativeMethods.CheckResult(hr);
 				int status;
 				hr = pDevice->QueryResourceResidency(&pResource, &status, 1);
-				Module1.CheckResult(hr);
+				NativeMethods.CheckResult(hr);
 				return (Residency)status;
 			}
 			finally

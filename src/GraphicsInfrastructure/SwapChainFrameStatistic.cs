@@ -12,7 +12,7 @@ namespace DirectX.GraphicsInfrastructure
   protected override unsafe void GetStatistic(DXGI_FRAME_STATISTICS* stat)
   {
    int hr = swapChain.DXGISwapChain->GetFrameStatistics(stat);
-   Module1.CheckResult(hr);
+   NativeMethods.CheckResult(hr);
   }
  }
 }

@@ -1,5 +1,5 @@
 // IUnknown, the base of every native COM interface the wrappers hold. It lives in
-// DirectX.GraphicsInfrastructure, where ThreadPump.cs names it; the alias lets Module1 and
+// DirectX.GraphicsInfrastructure, where ThreadPump.cs names it; the alias lets NativeMethods and
 // the other namespaces name it bare.
 global using IUnknown = DirectX.GraphicsInfrastructure.IUnknown;
 

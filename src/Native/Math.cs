@@ -1,4 +1,4 @@
-// Native D3DX math types (d3dx9math.h / d3dx10math.h layouts) that Module1's imports and helpers name.
+// Native D3DX math types (d3dx9math.h / d3dx10math.h layouts) that NativeMethods' imports and helpers name.
 using System.Runtime.InteropServices;
 
 [StructLayout(LayoutKind.Sequential)]

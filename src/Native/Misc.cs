@@ -1,4 +1,4 @@
-// Native Windows and C++/CLI helper types that Module1 and the wrappers name.
+// Native Windows and C++/CLI helper types that NativeMethods and the wrappers name.
 // Types that only travel as a pointer are empty.
 using System.Runtime.InteropServices;
 
@@ -33,7 +33,7 @@ public struct bu { }
 
 /// <summary>
 /// A native block that a wrapped object holds as private data: a vtable whose AddRef and
-/// Release are Module1.WatchDogAddRef/WatchDogRelease, then the object's IUnknown pointer.
+/// Release are NativeMethods.WatchDogAddRef/WatchDogRelease, then the object's IUnknown pointer.
 /// </summary>
 public unsafe struct WatchDog
 {

@@ -18,7 +18,7 @@ namespace DirectX.Direct3D10
 
 		private static void** vtable;
 
-		// A new handler block (Module1.@new, freed with Module1.delete) pointing at the shared vtable.
+		// A new handler block (NativeMethods.@new, freed with NativeMethods.delete) pointing at the shared vtable.
 		public static IncludeHandler* Create()
 		{
 			if (vtable == null)
@@ -28,7 +28,7 @@ namespace DirectX.Direct3D10
 				table[1] = (delegate* unmanaged<IncludeHandler*, void*, int>)&Close;
 				vtable = table;
 			}
-			IncludeHandler* pHandler = (IncludeHandler*)Module1.@new((uint)sizeof(IncludeHandler));
+			IncludeHandler* pHandler = (IncludeHandler*)NativeMethods.@new((uint)sizeof(IncludeHandler));
 			pHandler->lpVtbl = vtable;
 			return pHandler;
 		}
@@ -50,7 +50,7 @@ namespace DirectX.Direct3D10
 					stream.CopyTo(memory);
 					data = memory.ToArray();
 				}
-				byte* pData = (byte*)Module1.@new((uint)data.Length);
+				byte* pData = (byte*)NativeMethods.@new((uint)data.Length);
 				System.Runtime.InteropServices.Marshal.Copy(data, 0, new System.IntPtr(pData), data.Length);
 				*ppData = pData;
 				*pBytes = (uint)data.Length;
@@ -66,7 +66,7 @@ namespace DirectX.Direct3D10
 		[System.Runtime.InteropServices.UnmanagedCallersOnly]
 		private static int Close(IncludeHandler* pThis, void* pData)
 		{
-			return Module1.IncludeHandlerClose(pThis, pData);
+			return NativeMethods.IncludeHandlerClose(pThis, pData);
 		}
 	}
 

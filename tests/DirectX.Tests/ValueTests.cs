@@ -5,7 +5,7 @@ using Xunit;
 
 namespace DirectX.Tests
 {
-	// Jobs 1 and 2: vector math through Module1's D3DX imports, small values, the HRESULT map.
+	// Jobs 1 and 2: vector math through NativeMethods' D3DX imports, small values, the HRESULT map.
 	public class ValueTests
 	{
 		static Float4x4 Translation(float x, float y, float z)
@@ -98,27 +98,27 @@ namespace DirectX.Tests
 		[Fact]
 		public void GenerateExceptionMapsEachListedHResult()
 		{
-			Assert.IsType<DirectX.GraphicsInfrastructure.InvalidCallException>(Module1.GenerateException(unchecked((int)0x887A0001)));
-			Assert.IsType<DirectX.Direct3D10.InvalidCallException>(Module1.GenerateException(unchecked((int)0x8876086C)));
-			Assert.IsType<OutOfMemoryException>(Module1.GenerateException(unchecked((int)0x8007000E)));
-			Assert.IsType<ArgumentException>(Module1.GenerateException(unchecked((int)0x80070057)));
-			Assert.IsType<DirectX.Direct3D10.WasStillDrawingException>(Module1.GenerateException(unchecked((int)0x8876021C)));
-			Assert.IsType<ErrorTooManyUniqueStateObjectsException>(Module1.GenerateException(unchecked((int)0x88790001)));
-			Assert.IsType<ErrorFileNotFoundException>(Module1.GenerateException(unchecked((int)0x88790002)));
-			Assert.IsType<DirectX.GraphicsInfrastructure.NotFoundException>(Module1.GenerateException(unchecked((int)0x887A0002)));
-			Assert.IsType<DirectX.GraphicsInfrastructure.MoreDataException>(Module1.GenerateException(unchecked((int)0x887A0003)));
-			Assert.IsType<DirectX.GraphicsInfrastructure.UnsupportedException>(Module1.GenerateException(unchecked((int)0x887A0004)));
-			Assert.IsType<DirectX.GraphicsInfrastructure.DeviceRemovedException>(Module1.GenerateException(unchecked((int)0x887A0005)));
-			Assert.IsType<DirectX.GraphicsInfrastructure.DeviceHungException>(Module1.GenerateException(unchecked((int)0x887A0006)));
-			Assert.IsType<DirectX.GraphicsInfrastructure.DeviceResetException>(Module1.GenerateException(unchecked((int)0x887A0007)));
-			Assert.IsType<DirectX.GraphicsInfrastructure.WasStillDrawingException>(Module1.GenerateException(unchecked((int)0x887A000A)));
-			Assert.IsType<DirectX.GraphicsInfrastructure.DriverInternalErrorException>(Module1.GenerateException(unchecked((int)0x887A0020)));
-			Assert.IsType<DirectX.GraphicsInfrastructure.NonExclusiveException>(Module1.GenerateException(unchecked((int)0x887A0021)));
-			Exception e = Module1.GenerateException(unchecked((int)0x887A0005));
+			Assert.IsType<DirectX.GraphicsInfrastructure.InvalidCallException>(NativeMethods.GenerateException(unchecked((int)0x887A0001)));
+			Assert.IsType<DirectX.Direct3D10.InvalidCallException>(NativeMethods.GenerateException(unchecked((int)0x8876086C)));
+			Assert.IsType<OutOfMemoryException>(NativeMethods.GenerateException(unchecked((int)0x8007000E)));
+			Assert.IsType<ArgumentException>(NativeMethods.GenerateException(unchecked((int)0x80070057)));
+			Assert.IsType<DirectX.Direct3D10.WasStillDrawingException>(NativeMethods.GenerateException(unchecked((int)0x8876021C)));
+			Assert.IsType<ErrorTooManyUniqueStateObjectsException>(NativeMethods.GenerateException(unchecked((int)0x88790001)));
+			Assert.IsType<ErrorFileNotFoundException>(NativeMethods.GenerateException(unchecked((int)0x88790002)));
+			Assert.IsType<DirectX.GraphicsInfrastructure.NotFoundException>(NativeMethods.GenerateException(unchecked((int)0x887A0002)));
+			Assert.IsType<DirectX.GraphicsInfrastructure.MoreDataException>(NativeMethods.GenerateException(unchecked((int)0x887A0003)));
+			Assert.IsType<DirectX.GraphicsInfrastructure.UnsupportedException>(NativeMethods.GenerateException(unchecked((int)0x887A0004)));
+			Assert.IsType<DirectX.GraphicsInfrastructure.DeviceRemovedException>(NativeMethods.GenerateException(unchecked((int)0x887A0005)));
+			Assert.IsType<DirectX.GraphicsInfrastructure.DeviceHungException>(NativeMethods.GenerateException(unchecked((int)0x887A0006)));
+			Assert.IsType<DirectX.GraphicsInfrastructure.DeviceResetException>(NativeMethods.GenerateException(unchecked((int)0x887A0007)));
+			Assert.IsType<DirectX.GraphicsInfrastructure.WasStillDrawingException>(NativeMethods.GenerateException(unchecked((int)0x887A000A)));
+			Assert.IsType<DirectX.GraphicsInfrastructure.DriverInternalErrorException>(NativeMethods.GenerateException(unchecked((int)0x887A0020)));
+			Assert.IsType<DirectX.GraphicsInfrastructure.NonExclusiveException>(NativeMethods.GenerateException(unchecked((int)0x887A0021)));
+			Exception e = NativeMethods.GenerateException(unchecked((int)0x887A0005));
 			Assert.Equal(unchecked((int)0x887A0005), e.HResult);
 			// Others go through Marshal.
-			Assert.IsType<NotImplementedException>(Module1.GenerateException(unchecked((int)0x80004001)));
-			Assert.Equal(unchecked((int)0x80004005), Module1.GenerateException(unchecked((int)0x80004005)).HResult);
+			Assert.IsType<NotImplementedException>(NativeMethods.GenerateException(unchecked((int)0x80004001)));
+			Assert.Equal(unchecked((int)0x80004005), NativeMethods.GenerateException(unchecked((int)0x80004005)).HResult);
 		}
 	}
 }

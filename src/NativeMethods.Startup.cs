@@ -11,9 +11,9 @@ using System.Threading;
 using System.Security;
 
 
-// The C++/CLI module start-up section and the effect-variable value helpers of Module1,
+// The C++/CLI module start-up section and the effect-variable value helpers of NativeMethods,
 // moved aside with their lines kept: out of the build (README), nothing in the library calls them.
-internal unsafe partial class Module1
+internal unsafe partial class NativeMethods
 {
   internal static bool IsDllMainReasonSet() { return (((__native_dllmain_reason != uint.MaxValue)) ? 1 : 0) != 0; }
   internal static bool IsDllMainProcessAttach() { return __native_dllmain_reason == 1u; }

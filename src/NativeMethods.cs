@@ -11,7 +11,7 @@ using System.Threading;
 using System.Security;
 
 [SuppressUnmanagedCodeSecurity]
-internal unsafe partial class Module1
+internal unsafe partial class NativeMethods
 {
   [DllImport("kernel32.dll", CallingConvention = CallingConvention.Cdecl)]
   public static extern void* _getFiberPtrId();
