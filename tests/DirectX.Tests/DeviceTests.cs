@@ -11,7 +11,7 @@ using Usage = DirectX.Direct3D10.Usage;
 
 namespace DirectX.Tests
 {
-	// Jobs 6, 7 and 8: the Direct3D 10 device, its pipeline bindings and buffers.
+	// The Direct3D 10 device, its pipeline bindings and buffers.
 	public class DeviceTests : IDisposable
 	{
 		readonly Factory factory = new Factory();

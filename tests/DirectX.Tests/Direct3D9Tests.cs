@@ -5,7 +5,7 @@ using Xunit;
 
 namespace DirectX.Tests
 {
-	// Job 11: Direct3D 9 through the stand-in (stubs/d3d9.c): one adapter, its mode tables and caps,
+	// Direct3D 9 through the stand-in (stubs/d3d9.c): one adapter, its mode tables and caps,
 	// a device holding D3D9's documented default texture-stage and sampler states.
 	public class Direct3D9Tests
 	{

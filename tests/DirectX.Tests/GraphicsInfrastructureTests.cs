@@ -4,7 +4,7 @@ using Xunit;
 
 namespace DirectX.Tests
 {
-	// Jobs 4 and 5: the DXGI factory, adapters, outputs, display modes and gamma.
+	// The DXGI factory, adapters, outputs, display modes and gamma.
 	public class GraphicsInfrastructureTests
 	{
 		[Fact]

@@ -9,7 +9,7 @@ using Device = DirectX.Direct3D10.Device;
 
 namespace DirectX.Tests
 {
-	// Job 10: shaders compiled, preprocessed and disassembled through the stand-in compiler.
+	// Shaders compiled, preprocessed and disassembled through the stand-in compiler.
 	public class ShaderTests
 	{
 		const string Source =

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace DirectX.Tests
 {
-	// Job 3: StateBlockMask through the stand-in's D3D10StateBlockMask* functions.
+	// StateBlockMask through the stand-in's D3D10StateBlockMask* functions.
 	public class StateBlockMaskTests
 	{
 		[Fact]

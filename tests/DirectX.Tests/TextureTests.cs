@@ -9,7 +9,7 @@ using Format = DirectX.GraphicsInfrastructure.Format;
 
 namespace DirectX.Tests
 {
-	// Job 9: textures and shader-resource views from image files, Save, Filter, ComputeNormalMap.
+	// Textures and shader-resource views from image files, Save, Filter, ComputeNormalMap.
 	public class TextureTests : IDisposable
 	{
 		// A 4x2 image, RGBA, top row first.

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace DirectX.Tests
 {
-	// Jobs 1 and 2: vector math through NativeMethods' D3DX imports, small values, the HRESULT map.
+	// Vector math through NativeMethods' D3DX imports, small values, the HRESULT map.
 	public class ValueTests
 	{
 		static Float4x4 Translation(float x, float y, float z)
