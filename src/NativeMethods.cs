@@ -416,12 +416,12 @@ internal unsafe partial class NativeMethods
     *(((ushort*)((byte*)pThis + 0))) = *(((ushort*)((byte*)f + 0)));
     return pThis;
   }
-  internal static ay* InitializeDxgiDevicePointer(ay* pThis)
+  internal static IDXGIDevicePtr* InitializeDxgiDevicePointer(IDXGIDevicePtr* pThis)
   {
     *(((int*)((byte*)pThis + 0))) = 0;
     return pThis;
   }
-  internal static ay* InitializeDxgiDevicePointer(ay* pThis, int @null)
+  internal static IDXGIDevicePtr* InitializeDxgiDevicePointer(IDXGIDevicePtr* pThis, int @null)
   {
     *(((int*)((byte*)pThis + 0))) = 0;
     if (@null != (((int)0)))
@@ -430,7 +430,7 @@ internal unsafe partial class NativeMethods
     }
     return pThis;
   }
-  internal static IDXGIDevice* GetDxgiDevice(ay* pThis)
+  internal static IDXGIDevice* GetDxgiDevice(IDXGIDevicePtr* pThis)
   {
     if (*(((int*)((byte*)pThis + 0))) == (((int)0)))
     {
@@ -438,7 +438,7 @@ internal unsafe partial class NativeMethods
     }
     return (IDXGIDevice*)*(((int*)((byte*)pThis + 0)));
   }
-  internal static bool HasDxgiDevice(ay* pThis)
+  internal static bool HasDxgiDevice(IDXGIDevicePtr* pThis)
   {
     return (((*(((int*)((byte*)pThis + 0))) == (((int)0)))) ? 0 : 1) != 0;
   }
@@ -462,12 +462,12 @@ internal unsafe partial class NativeMethods
     }
     return _Ptr;
   }
-  internal static az* InitializeDxgiDeviceSubObjectPointer(az* pThis)
+  internal static IDXGIDeviceSubObjectPtr* InitializeDxgiDeviceSubObjectPointer(IDXGIDeviceSubObjectPtr* pThis)
   {
     *(((int*)((byte*)pThis + 0))) = 0;
     return pThis;
   }
-  internal static az* InitializeDxgiDeviceSubObjectPointer(az* pThis, int @null)
+  internal static IDXGIDeviceSubObjectPtr* InitializeDxgiDeviceSubObjectPointer(IDXGIDeviceSubObjectPtr* pThis, int @null)
   {
     *(((int*)((byte*)pThis + 0))) = 0;
     if (@null != (((int)0)))
@@ -476,16 +476,16 @@ internal unsafe partial class NativeMethods
     }
     return pThis;
   }
-  internal static IDXGIDeviceSubObject* GetDxgiDeviceSubObject(az* pThis)
+  internal static IDXGIDeviceSubObject* GetDxgiDeviceSubObject(IDXGIDeviceSubObjectPtr* pThis)
   {
     return (IDXGIDeviceSubObject*)*(((int*)((byte*)pThis + 0)));
   }
-  internal static ba* InitializeDxgiResourcePointer(ba* pThis)
+  internal static IDXGIResourcePtr* InitializeDxgiResourcePointer(IDXGIResourcePtr* pThis)
   {
     *(((int*)((byte*)pThis + 0))) = 0;
     return pThis;
   }
-  internal static ba* InitializeDxgiResourcePointer(ba* pThis, int @null)
+  internal static IDXGIResourcePtr* InitializeDxgiResourcePointer(IDXGIResourcePtr* pThis, int @null)
   {
     *(((int*)((byte*)pThis + 0))) = 0;
     if (@null != (((int)0)))
@@ -494,7 +494,7 @@ internal unsafe partial class NativeMethods
     }
     return pThis;
   }
-  internal static IDXGIResource* GetDxgiResource(ba* pThis)
+  internal static IDXGIResource* GetDxgiResource(IDXGIResourcePtr* pThis)
   {
     if (*(((int*)((byte*)pThis + 0))) == (((int)0)))
     {
@@ -502,7 +502,7 @@ internal unsafe partial class NativeMethods
     }
     return (IDXGIResource*)*(((int*)((byte*)pThis + 0)));
   }
-  internal static bool HasDxgiResource(ba* pThis)
+  internal static bool HasDxgiResource(IDXGIResourcePtr* pThis)
   {
     return (((*(((int*)((byte*)pThis + 0))) == (((int)0)))) ? 0 : 1) != 0;
   }
@@ -1059,12 +1059,12 @@ internal unsafe partial class NativeMethods
     *(((float*)((byte*)c + 12))) = a;
     return c;
   }
-  internal static bn* InitializeDevicePointer(bn* pThis)
+  internal static ID3D10DevicePtr* InitializeDevicePointer(ID3D10DevicePtr* pThis)
   {
     *(((int*)((byte*)pThis + 0))) = 0;
     return pThis;
   }
-  internal static ID3D10Device* GetDevice(bn* pThis)
+  internal static ID3D10Device* GetDevice(ID3D10DevicePtr* pThis)
   {
     if (*(((int*)((byte*)pThis + 0))) == (((int)0)))
     {
@@ -1148,7 +1148,7 @@ internal unsafe partial class NativeMethods
   }
   internal static void* DeleteDataLoaderProxy(DirectX.Direct3D10.DataLoaderProxy* pThis, uint flags)
   {
-    bt* s = (bt*)((byte*)pThis + 8);
+    ThreadPumpObjectHandle* s = (ThreadPumpObjectHandle*)((byte*)pThis + 8);
     IntPtr gcHandle = new IntPtr(*(((int*)((byte*)s + 0))));
     GCHandle handle = (GCHandle)gcHandle;
     handle.Free();
@@ -1161,7 +1161,7 @@ internal unsafe partial class NativeMethods
   }
   internal static void DestroyDataLoaderProxy(DirectX.Direct3D10.DataLoaderProxy* pThis)
   {
-    bt* s = (bt*)((byte*)pThis + 8);
+    ThreadPumpObjectHandle* s = (ThreadPumpObjectHandle*)((byte*)pThis + 8);
     IntPtr gcHandle = new IntPtr(*(((int*)((byte*)s + 0))));
     GCHandle handle = (GCHandle)gcHandle;
     handle.Free();
@@ -1173,7 +1173,7 @@ internal unsafe partial class NativeMethods
   }
   internal static void* DeleteDataProcessorProxy(DirectX.Direct3D10.DataProcessorProxy* pThis, uint flags)
   {
-    bt* s = (bt*)((byte*)pThis + 8);
+    ThreadPumpObjectHandle* s = (ThreadPumpObjectHandle*)((byte*)pThis + 8);
     IntPtr gcHandle = new IntPtr(*(((int*)((byte*)s + 0))));
     GCHandle handle = (GCHandle)gcHandle;
     handle.Free();
@@ -1186,7 +1186,7 @@ internal unsafe partial class NativeMethods
   }
   internal static void DestroyDataProcessorProxy(DirectX.Direct3D10.DataProcessorProxy* pThis)
   {
-    bt* s = (bt*)((byte*)pThis + 8);
+    ThreadPumpObjectHandle* s = (ThreadPumpObjectHandle*)((byte*)pThis + 8);
     IntPtr gcHandle = new IntPtr(*(((int*)((byte*)s + 0))));
     GCHandle handle = (GCHandle)gcHandle;
     handle.Free();
@@ -1208,14 +1208,14 @@ internal unsafe partial class NativeMethods
   {
     return 1;
   }
-  internal static bt* AllocateThreadPumpHandle(bt* pThis, DirectX.Direct3D10.IThreadPumpObject t)
+  internal static ThreadPumpObjectHandle* AllocateThreadPumpHandle(ThreadPumpObjectHandle* pThis, DirectX.Direct3D10.IThreadPumpObject t)
   {
     IntPtr gcHandle = (IntPtr)GCHandle.Alloc(t);
     *(((int*)((byte*)pThis + 0))) = gcHandle.ToInt32();
     return pThis;
   }
   [DebuggerStepThrough]
-  internal static void FreeThreadPumpHandle(bt* pThis)
+  internal static void FreeThreadPumpHandle(ThreadPumpObjectHandle* pThis)
   {
     IntPtr gcHandle = new IntPtr(*(((int*)((byte*)pThis + 0))));
     GCHandle handle = (GCHandle)gcHandle;
@@ -1223,34 +1223,34 @@ internal unsafe partial class NativeMethods
     *(((int*)((byte*)pThis + 0))) = 0;
   }
   [DebuggerStepThrough]
-  internal static bt* SetThreadPumpHandleTarget(bt* pThis, DirectX.Direct3D10.IThreadPumpObject t)
+  internal static ThreadPumpObjectHandle* SetThreadPumpHandleTarget(ThreadPumpObjectHandle* pThis, DirectX.Direct3D10.IThreadPumpObject t)
   {
     IntPtr gcHandle = new IntPtr(*(((int*)((byte*)pThis + 0))));
     GCHandle handle = (GCHandle)gcHandle;
     handle.Target = t;
     return pThis;
   }
-  internal static DirectX.Direct3D10.IThreadPumpObject GetThreadPumpHandleTarget(bt* pThis)
+  internal static DirectX.Direct3D10.IThreadPumpObject GetThreadPumpHandleTarget(ThreadPumpObjectHandle* pThis)
   {
     IntPtr gcHandle = new IntPtr(*(((int*)((byte*)pThis + 0))));
     GCHandle handle = (GCHandle)gcHandle;
     return (DirectX.Direct3D10.IThreadPumpObject)(handle.Target);
   }
-  internal static bu* AllocateSlotHandle(bu* pThis, System.LocalDataStoreSlot t)
+  internal static LocalDataStoreSlotHandle* AllocateSlotHandle(LocalDataStoreSlotHandle* pThis, System.LocalDataStoreSlot t)
   {
     IntPtr gcHandle = (IntPtr)GCHandle.Alloc(t);
     *(((int*)((byte*)pThis + 0))) = gcHandle.ToInt32();
     return pThis;
   }
   [DebuggerStepThrough]
-  internal static void FreeSlotHandle(bu* pThis)
+  internal static void FreeSlotHandle(LocalDataStoreSlotHandle* pThis)
   {
     IntPtr gcHandle = new IntPtr(*(((int*)((byte*)pThis + 0))));
     GCHandle handle = (GCHandle)gcHandle;
     handle.Free();
     *(((int*)((byte*)pThis + 0))) = 0;
   }
-  internal static System.LocalDataStoreSlot GetSlotHandleTarget(bu* pThis)
+  internal static System.LocalDataStoreSlot GetSlotHandleTarget(LocalDataStoreSlotHandle* pThis)
   {
     IntPtr gcHandle = new IntPtr(*(((int*)((byte*)pThis + 0))));
     GCHandle handle = (GCHandle)gcHandle;

@@ -24,12 +24,12 @@ public struct _variant_t { }
 public struct _bstr_t { public struct Data_t { } }
 
 // Holders of a single native pointer or GC handle (C++/CLI smart-pointer and gcroot classes).
-public struct ay { }
-public struct az { }
-public struct ba { }
-public struct bn { }
-public struct bt { }
-public struct bu { }
+public struct IDXGIDevicePtr { }
+public struct IDXGIDeviceSubObjectPtr { }
+public struct IDXGIResourcePtr { }
+public struct ID3D10DevicePtr { }
+public struct ThreadPumpObjectHandle { }
+public struct LocalDataStoreSlotHandle { }
 
 /// <summary>
 /// A native block that a wrapped object holds as private data: a vtable whose AddRef and

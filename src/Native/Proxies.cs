@@ -77,19 +77,19 @@ namespace DirectX.Direct3D10
 		public ID3DX10ThreadPump* pPump;
 	}
 
-	/// <summary>ID3DX10DataLoader proxy: vtable, loader, GC handle of the work item (bt).</summary>
+	/// <summary>ID3DX10DataLoader proxy: vtable, loader, GC handle of the work item.</summary>
 	internal unsafe struct DataLoaderProxy
 	{
 		public void** lpVtbl;
 		public ID3DX10DataLoader* pLoader;
-		public bt handle;
+		public ThreadPumpObjectHandle handle;
 	}
 
-	/// <summary>ID3DX10DataProcessor proxy: vtable, processor, GC handle of the work item (bt).</summary>
+	/// <summary>ID3DX10DataProcessor proxy: vtable, processor, GC handle of the work item.</summary>
 	internal unsafe struct DataProcessorProxy
 	{
 		public void** lpVtbl;
 		public ID3DX10DataProcessor* pProcessor;
-		public bt handle;
+		public ThreadPumpObjectHandle handle;
 	}
 }
