@@ -52,7 +52,7 @@ internal unsafe partial class NativeMethods
   internal static void RegisterUnloadEvents(h.LanguageSupport* pLanguageSupport)
   {
     SetHandleTarget((k*)pLanguageSupport, "The C++ module failed to load during registration for the unload events.\n");
-    mt(new EventHandler(DomainUnload));
+    RegisterModuleUninitializer(new EventHandler(DomainUnload));
   }
   internal static void RunAppExitCallbacks()
   {
@@ -106,7 +106,7 @@ internal unsafe partial class NativeMethods
     }
     catch (Exception exception)
     {
-      ms(innerException, exception);
+      ThrowNestedModuleLoadException(innerException, exception);
     }
   }
   [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
@@ -135,7 +135,7 @@ internal unsafe partial class NativeMethods
       {
         Cleanup(pLanguageSupport, exception);
       }
-      mq(GetHandleTarget((k*)pLanguageSupport), exception);
+      ThrowModuleLoadException(GetHandleTarget((k*)pLanguageSupport), exception);
     }
   }
   internal static h.LanguageSupport* ConstructLanguageSupport(h.LanguageSupport* pLanguageSupport)

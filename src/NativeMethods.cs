@@ -22,15 +22,15 @@ internal unsafe partial class NativeMethods
   [DllImport("kernel32.dll", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
   public static extern void Sleep(uint dwMilliseconds);
   [DllImport("kernel32.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
-  public static extern void mq(string pszText, Exception innerException);
+  public static extern void ThrowModuleLoadException(string pszText, Exception innerException);
   [DllImport("kernel32.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
-  public static extern void mq(string pszText);
+  public static extern void ThrowModuleLoadException(string pszText);
   [DllImport("comdlg32.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
   public static extern void mr();
   [DllImport("comdlg32.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
-  public static extern void ms(Exception @this, Exception exception);
+  public static extern void ThrowNestedModuleLoadException(Exception innerException, Exception exception);
   [DllImport("comdlg32.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
-  public static extern void mt(System.EventHandler value);
+  public static extern void RegisterModuleUninitializer(System.EventHandler value);
   [DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
   public static extern void _cexit();
   [DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
@@ -44,7 +44,7 @@ internal unsafe partial class NativeMethods
   [DllImport("kernel32.dll", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
   public static extern void* LocalFree(void* pMem);
   [DllImport("comdlg32.dll", CallingConvention = CallingConvention.Cdecl)]
-  public static extern void _com_issue_error(int arg1);
+  public static extern void _com_issue_error(int hr);
   [DllImport("comdlg32.dll", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
   public static extern void VariantInit(tagVARIANT* pvarg);
   [DllImport("comdlg32.dll", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
@@ -316,7 +316,7 @@ internal unsafe partial class NativeMethods
   [DllImport("d3dx10_38.dll", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
   public static extern int D3DX10CreateThreadPump(uint cThreads, uint cGroupSize, ID3DX10ThreadPump** ppThreadPump);
   [DllImport("d3dx9_38.dll", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
-  public static extern IDirect3D9* Direct3DCreate9(uint a);
+  public static extern IDirect3D9* Direct3DCreate9(uint SDKVersion);
   internal static _D3D10_SHADER_MACRO* GetNativeMacros(ShaderMacro* pThis)
   {
     return *(((_D3D10_SHADER_MACRO**)((byte*)pThis + 0)));
