@@ -39,19 +39,19 @@ internal unsafe partial class NativeMethods
   internal static void ResetUnloadHandlerRegistered() { unloadHandlerRegistered = 0; }
   internal static void ResetUnloadStarted() { unloadStarted = 0; }
   internal static void ResetInitializedFlag() { initializedFlag = false; }
-  internal static void ResetThirdProgressState() { thirdProgressState = h.Progress.State.__unknown; }
-  internal static void ResetSecondProgressState() { secondProgressState = h.Progress.State.__unknown; }
-  internal static void ResetFourthProgressState() { fourthProgressState = h.Progress.State.__unknown; }
-  internal static void ResetFirstProgressState() { firstProgressState = h.Progress.State.__unknown; }
-  internal static void InitializeDefaultDomain(h.LanguageSupport* pLanguageSupport)
+  internal static void ResetThirdProgressState() { thirdProgressState = CrtImplementationDetails.Progress.State.__unknown; }
+  internal static void ResetSecondProgressState() { secondProgressState = CrtImplementationDetails.Progress.State.__unknown; }
+  internal static void ResetFourthProgressState() { fourthProgressState = CrtImplementationDetails.Progress.State.__unknown; }
+  internal static void ResetFirstProgressState() { firstProgressState = CrtImplementationDetails.Progress.State.__unknown; }
+  internal static void InitializeDefaultDomain(CrtImplementationDetails.LanguageSupport* pLanguageSupport)
   {
-    SetHandleTarget((k*)pLanguageSupport, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
+    SetHandleTarget((StringHandle*)pLanguageSupport, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
     gj();
   }
   [DebuggerStepThrough]
-  internal static void RegisterUnloadEvents(h.LanguageSupport* pLanguageSupport)
+  internal static void RegisterUnloadEvents(CrtImplementationDetails.LanguageSupport* pLanguageSupport)
   {
-    SetHandleTarget((k*)pLanguageSupport, "The C++ module failed to load during registration for the unload events.\n");
+    SetHandleTarget((StringHandle*)pLanguageSupport, "The C++ module failed to load during registration for the unload events.\n");
     RegisterModuleUninitializer(new EventHandler(DomainUnload));
   }
   internal static void RunAppExitCallbacks()
@@ -93,7 +93,7 @@ internal unsafe partial class NativeMethods
   }
   [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
   [DebuggerStepThrough]
-  internal static void Cleanup(h.LanguageSupport* pLanguageSupport, Exception innerException)
+  internal static void Cleanup(CrtImplementationDetails.LanguageSupport* pLanguageSupport, Exception innerException)
   {
     try
     {
@@ -111,13 +111,13 @@ internal unsafe partial class NativeMethods
   }
   [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
   [DebuggerStepThrough]
-  internal static void Initialize(h.LanguageSupport* pLanguageSupport)
+  internal static void Initialize(CrtImplementationDetails.LanguageSupport* pLanguageSupport)
   {
     bool registered = false;
     RuntimeHelpers.PrepareConstrainedRegions();
     try
     {
-      SetHandleTarget((k*)pLanguageSupport, "The C++ module failed to load.\n");
+      SetHandleTarget((StringHandle*)pLanguageSupport, "The C++ module failed to load.\n");
       RuntimeHelpers.PrepareConstrainedRegions();
       try
       {
@@ -135,44 +135,44 @@ internal unsafe partial class NativeMethods
       {
         Cleanup(pLanguageSupport, exception);
       }
-      ThrowModuleLoadException(GetHandleTarget((k*)pLanguageSupport), exception);
+      ThrowModuleLoadException(GetHandleTarget((StringHandle*)pLanguageSupport), exception);
     }
   }
-  internal static h.LanguageSupport* ConstructLanguageSupport(h.LanguageSupport* pLanguageSupport)
+  internal static CrtImplementationDetails.LanguageSupport* ConstructLanguageSupport(CrtImplementationDetails.LanguageSupport* pLanguageSupport)
   {
-    AllocateHandle((k*)pLanguageSupport);
+    AllocateHandle((StringHandle*)pLanguageSupport);
     return pLanguageSupport;
   }
-  internal static void DestructLanguageSupport(h.LanguageSupport* pLanguageSupport)
+  internal static void DestructLanguageSupport(CrtImplementationDetails.LanguageSupport* pLanguageSupport)
   {
-    FreeHandle((k*)pLanguageSupport);
+    FreeHandle((StringHandle*)pLanguageSupport);
   }
   [DebuggerStepThrough]
-  internal static k* AllocateHandle(k* a)
+  internal static StringHandle* AllocateHandle(StringHandle* pThis)
   {
     IntPtr gcHandle = (IntPtr)GCHandle.Alloc(null);
-    *(((int*)((byte*)a + 0))) = gcHandle.ToInt32();
-    return a;
+    *(((int*)((byte*)pThis + 0))) = gcHandle.ToInt32();
+    return pThis;
   }
   [DebuggerStepThrough]
-  internal static void FreeHandle(k* a)
+  internal static void FreeHandle(StringHandle* pThis)
   {
-    IntPtr gcHandle = new IntPtr(*(((int*)((byte*)a + 0))));
+    IntPtr gcHandle = new IntPtr(*(((int*)((byte*)pThis + 0))));
     GCHandle handle = (GCHandle)gcHandle;
     handle.Free();
-    *(((int*)((byte*)a + 0))) = 0;
+    *(((int*)((byte*)pThis + 0))) = 0;
   }
   [DebuggerStepThrough]
-  internal static k* SetHandleTarget(k* a, string t)
+  internal static StringHandle* SetHandleTarget(StringHandle* pThis, string t)
   {
-    IntPtr gcHandle = new IntPtr(*(((int*)((byte*)a + 0))));
+    IntPtr gcHandle = new IntPtr(*(((int*)((byte*)pThis + 0))));
     GCHandle handle = (GCHandle)gcHandle;
     handle.Target = t;
-    return a;
+    return pThis;
   }
-  internal static string GetHandleTarget(k* a)
+  internal static string GetHandleTarget(StringHandle* pThis)
   {
-    IntPtr gcHandle = new IntPtr(*(((int*)((byte*)a + 0))));
+    IntPtr gcHandle = new IntPtr(*(((int*)((byte*)pThis + 0))));
     GCHandle handle = (GCHandle)gcHandle;
     return (string)(handle.Target);
   }
@@ -218,13 +218,13 @@ internal unsafe partial class NativeMethods
     return 1;
   }
   [DebuggerStepThrough]
-  internal static void InitializeHandleHolder(h.aa* pThis, object value)
+  internal static void InitializeHandleHolder(CrtImplementationDetails.aa* pThis, object value)
   {
     *(((int*)((byte*)pThis + 0))) = 0;
     hz(pThis, value);
   }
   [DebuggerStepThrough]
-  internal static ValueType GetHandleValue(h.aa* pThis)
+  internal static ValueType GetHandleValue(CrtImplementationDetails.aa* pThis)
   {
     uint value = (uint)(*(((int*)((byte*)pThis + 0))));
     if (value != (((uint)0u)))
@@ -237,7 +237,7 @@ internal unsafe partial class NativeMethods
   [DebuggerStepThrough]
   internal static ModuleHandle GetThisModuleHandle()
   {
-    return (typeof(h.ThisModule).Module.ModuleHandle);
+    return (typeof(CrtImplementationDetails.ThisModule).Module.ModuleHandle);
   }
   [DebuggerStepThrough]
   internal static delegate*<void*> ResolveFunctionPointer(delegate*<void*> methodToken)
@@ -327,21 +327,21 @@ internal unsafe partial class NativeMethods
   [FixedAddressValueType]
   internal static int unloadStarted = 0;
   [FixedAddressValueType]
-  internal static h.Progress.State firstProgressState;
+  internal static CrtImplementationDetails.Progress.State firstProgressState;
   [FixedAddressValueType]
   internal static bool initializedFlag = false;
   [FixedAddressValueType]
-  internal static h.Progress.State secondProgressState;
+  internal static CrtImplementationDetails.Progress.State secondProgressState;
   [FixedAddressValueType]
   internal static int unloadHandlerRegistered = 0;
   [FixedAddressValueType]
-  internal static h.Progress.State thirdProgressState;
+  internal static CrtImplementationDetails.Progress.State thirdProgressState;
   [FixedAddressValueType]
-  internal static h.Progress.State fourthProgressState;
+  internal static CrtImplementationDetails.Progress.State fourthProgressState;
   [FixedAddressValueType]
   internal static uint __exit_list_size_app_domain = 0;
   [FixedAddressValueType]
-  internal static h.aa handleHolder;
+  internal static CrtImplementationDetails.aa handleHolder;
   [FixedAddressValueType]
   internal static delegate*<void>* __onexitbegin_app_domain;
   [FixedAddressValueType]
