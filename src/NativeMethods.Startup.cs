@@ -197,9 +197,9 @@ internal unsafe partial class NativeMethods
     if (EnsureInitialized() == expected)
     {
       IntPtr iPtr = Marshal.AllocHGlobal(128);
-      dq = (delegate*<void>*)iPtr.ToPointer();
-      dp = dq;
-      dn = 32;
+      __onexitbegin_m = (delegate*<void>*)iPtr.ToPointer();
+      __onexitend_m = __onexitbegin_m;
+      __exit_list_size = 32;
       result = 1;
     }
     return result;
