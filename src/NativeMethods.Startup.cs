@@ -227,7 +227,7 @@ internal unsafe partial class NativeMethods
   internal static ValueType GetHandleValue(CrtImplementationDetails.aa* pThis)
   {
     uint value = (uint)(*(((int*)((byte*)pThis + 0))));
-    if (value != (((uint)0u)))
+    if (value != 0u)
     {
       IntPtr iPtr = new IntPtr(value);
       return GCHandle.FromIntPtr(iPtr);

@@ -379,7 +379,7 @@ internal unsafe partial class NativeMethods
   {
     int data = *(((int*)((byte*)s + 0)));
     *(((int*)((byte*)pThis + 0))) = data;
-    if (data != (((int)0)))
+    if (data != 0)
     {
       InterlockedIncrement(((int*)((byte*)data + 8)));
     }
@@ -388,7 +388,7 @@ internal unsafe partial class NativeMethods
   internal static void AddRefBstr(_bstr_t* pThis)
   {
     uint data = (uint)(*(((int*)((byte*)pThis + 0))));
-    if (data != (((uint)0u)))
+    if (data != 0u)
     {
       InterlockedIncrement(((int*)((byte*)data + 8u)));
     }
@@ -405,7 +405,7 @@ internal unsafe partial class NativeMethods
     tagVARIANT* source = (tagVARIANT*)((void*)varSrc);
     VariantInit(destination);
     int result = VariantCopy(destination, source);
-    if (result < ((int)0))
+    if (result < 0)
     {
       _com_issue_error(result);
     }
@@ -424,7 +424,7 @@ internal unsafe partial class NativeMethods
   internal static IDXGIDevicePtr* InitializeDxgiDevicePointer(IDXGIDevicePtr* pThis, int @null)
   {
     *(((int*)((byte*)pThis + 0))) = 0;
-    if (@null != (((int)0)))
+    if (@null != 0)
     {
       _com_issue_error(unchecked((int)0x80004003));
     }
@@ -432,7 +432,7 @@ internal unsafe partial class NativeMethods
   }
   internal static IDXGIDevice* GetDxgiDevice(IDXGIDevicePtr* pThis)
   {
-    if (*(((int*)((byte*)pThis + 0))) == (((int)0)))
+    if (*(((int*)((byte*)pThis + 0))) == 0)
     {
       _com_issue_error(unchecked((int)0x80004003));
     }
@@ -440,14 +440,14 @@ internal unsafe partial class NativeMethods
   }
   internal static bool HasDxgiDevice(IDXGIDevicePtr* pThis)
   {
-    return (((*(((int*)((byte*)pThis + 0))) == (((int)0)))) ? 0 : 1) != 0;
+    return (((*(((int*)((byte*)pThis + 0))) == 0)) ? 0 : 1) != 0;
   }
   internal static void _freea(void* _Memory)
   {
-    if (_Memory != ((void*)0))
+    if (_Memory != null)
     {
       _Memory = (void*)((byte*)_Memory - 8);
-      if (*(((int*)((byte*)_Memory + 0))) == ((int)56797))
+      if (*(((int*)((byte*)_Memory + 0))) == 56797)
       {
         free(_Memory);
       }
@@ -455,7 +455,7 @@ internal unsafe partial class NativeMethods
   }
   internal static void* _MarkAllocaS(void* _Ptr, uint _Marker)
   {
-    if (_Ptr != ((void*)0))
+    if (_Ptr != null)
     {
       *(((int*)((byte*)_Ptr + 0))) = (int)_Marker;
       _Ptr = (void*)((byte*)_Ptr + 8);
@@ -470,7 +470,7 @@ internal unsafe partial class NativeMethods
   internal static IDXGIDeviceSubObjectPtr* InitializeDxgiDeviceSubObjectPointer(IDXGIDeviceSubObjectPtr* pThis, int @null)
   {
     *(((int*)((byte*)pThis + 0))) = 0;
-    if (@null != (((int)0)))
+    if (@null != 0)
     {
       _com_issue_error(unchecked((int)0x80004003));
     }
@@ -488,7 +488,7 @@ internal unsafe partial class NativeMethods
   internal static IDXGIResourcePtr* InitializeDxgiResourcePointer(IDXGIResourcePtr* pThis, int @null)
   {
     *(((int*)((byte*)pThis + 0))) = 0;
-    if (@null != (((int)0)))
+    if (@null != 0)
     {
       _com_issue_error(unchecked((int)0x80004003));
     }
@@ -496,7 +496,7 @@ internal unsafe partial class NativeMethods
   }
   internal static IDXGIResource* GetDxgiResource(IDXGIResourcePtr* pThis)
   {
-    if (*(((int*)((byte*)pThis + 0))) == (((int)0)))
+    if (*(((int*)((byte*)pThis + 0))) == 0)
     {
       _com_issue_error(unchecked((int)0x80004003));
     }
@@ -504,7 +504,7 @@ internal unsafe partial class NativeMethods
   }
   internal static bool HasDxgiResource(IDXGIResourcePtr* pThis)
   {
-    return (((*(((int*)((byte*)pThis + 0))) == (((int)0)))) ? 0 : 1) != 0;
+    return (((*(((int*)((byte*)pThis + 0))) == 0)) ? 0 : 1) != 0;
   }
   internal static D3DXVECTOR2* D3DXVec2Lerp(D3DXVECTOR2* pOut, D3DXVECTOR2* pV1, D3DXVECTOR2* pV2, float s)
   {
@@ -618,7 +618,7 @@ internal unsafe partial class NativeMethods
   }
   internal static D3DXMATRIX* GetMatrixPointer(D3DXMATRIX* pThis)
   {
-    return (D3DXMATRIX*)(pThis);
+    return pThis;
   }
   internal static D3DXMATRIX* SubtractMatrices(D3DXMATRIX* pM1, D3DXMATRIX* pOut, D3DXMATRIX* pM2)
   {
@@ -787,7 +787,7 @@ internal unsafe partial class NativeMethods
   }
   internal static D3DXVECTOR3* GetVector3Pointer(D3DXVECTOR3* pThis)
   {
-    return (D3DXVECTOR3*)(pThis);
+    return pThis;
   }
   internal static float D3DXVec3Dot(D3DXVECTOR3* pV1, D3DXVECTOR3* pV2)
   {
@@ -990,7 +990,7 @@ internal unsafe partial class NativeMethods
   }
   internal static D3DXQUATERNION* GetQuaternionPointer(D3DXQUATERNION* pThis)
   {
-    return (D3DXQUATERNION*)(pThis);
+    return pThis;
   }
   internal static D3DXQUATERNION* SubtractQuaternions(D3DXQUATERNION* pQ1, D3DXQUATERNION* pOut, D3DXQUATERNION* pQ2)
   {
@@ -1018,7 +1018,7 @@ internal unsafe partial class NativeMethods
   }
   internal static IUnknown* GetUnknownPointer(IUnknown* pThis)
   {
-    return (IUnknown*)(pThis);
+    return pThis;
   }
   internal static uint WatchDogAddRef(WatchDog* pThis)
   {
@@ -1066,7 +1066,7 @@ internal unsafe partial class NativeMethods
   }
   internal static ID3D10Device* GetDevice(ID3D10DevicePtr* pThis)
   {
-    if (*(((int*)((byte*)pThis + 0))) == (((int)0)))
+    if (*(((int*)((byte*)pThis + 0))) == 0)
     {
       _com_issue_error(unchecked((int)0x80004003));
     }
@@ -1079,19 +1079,19 @@ internal unsafe partial class NativeMethods
   }
   internal static ID3D10Include* GetIncludePointer(ID3D10Include* pThis)
   {
-    return (ID3D10Include*)(pThis);
+    return pThis;
   }
   internal static _D3DX10_SPRITE* GetSpritePointer(_D3DX10_SPRITE* pThis)
   {
-    return (_D3DX10_SPRITE*)(pThis);
+    return pThis;
   }
   internal static D3DXCOLOR* GetColorPointer(D3DXCOLOR* pThis)
   {
-    return (D3DXCOLOR*)(pThis);
+    return pThis;
   }
   internal static D3DXVECTOR2* GetVector2Pointer(D3DXVECTOR2* pThis)
   {
-    return (D3DXVECTOR2*)(pThis);
+    return pThis;
   }
   internal static void DestroyTexture1DDesc(CD3D10_TEXTURE1D_DESC* pThis)
   {
@@ -1144,7 +1144,7 @@ internal unsafe partial class NativeMethods
   }
   internal static ID3DX10DataLoader* GetDataLoaderPointer(ID3DX10DataLoader* pThis)
   {
-    return (ID3DX10DataLoader*)(pThis);
+    return pThis;
   }
   internal static void* DeleteDataLoaderProxy(DirectX.Direct3D10.DataLoaderProxy* pThis, uint flags)
   {
@@ -1169,7 +1169,7 @@ internal unsafe partial class NativeMethods
   }
   internal static ID3DX10DataProcessor* GetDataProcessorPointer(ID3DX10DataProcessor* pThis)
   {
-    return (ID3DX10DataProcessor*)(pThis);
+    return pThis;
   }
   internal static void* DeleteDataProcessorProxy(DirectX.Direct3D10.DataProcessorProxy* pThis, uint flags)
   {
@@ -1198,7 +1198,7 @@ internal unsafe partial class NativeMethods
   }
   internal static ID3DX10ThreadPump* GetThreadPumpPointer(ID3DX10ThreadPump* pThis)
   {
-    return (ID3DX10ThreadPump*)(pThis);
+    return pThis;
   }
   internal static uint ThreadPumpProxyAddRef(DirectX.Direct3D10.ThreadPumpProxy* pThis)
   {
