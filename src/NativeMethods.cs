@@ -325,8 +325,7 @@ internal unsafe partial class NativeMethods
   {
     if (hr != 0)
     {
-      Exception ex = GenerateException(hr);
-      throw ex;
+      throw GenerateException(hr);
     }
   }
   internal static Exception GenerateException(int hr)
