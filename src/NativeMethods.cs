@@ -22,15 +22,15 @@ internal unsafe partial class NativeMethods
   [DllImport("kernel32.dll", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
   public static extern void Sleep(uint dwMilliseconds);
   [DllImport("kernel32.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
-  public static extern void mq(string pszText, Exception innerException);
+  public static extern void ThrowModuleLoadException(string pszText, Exception innerException);
   [DllImport("kernel32.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
-  public static extern void mq(string pszText);
+  public static extern void ThrowModuleLoadException(string pszText);
   [DllImport("comdlg32.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
   public static extern void mr();
   [DllImport("comdlg32.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
-  public static extern void ms(Exception @this, Exception exception);
+  public static extern void ThrowNestedModuleLoadException(Exception innerException, Exception exception);
   [DllImport("comdlg32.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
-  public static extern void mt(System.EventHandler value);
+  public static extern void RegisterModuleUninitializer(System.EventHandler value);
   [DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
   public static extern void _cexit();
   [DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
@@ -44,7 +44,7 @@ internal unsafe partial class NativeMethods
   [DllImport("kernel32.dll", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
   public static extern void* LocalFree(void* pMem);
   [DllImport("comdlg32.dll", CallingConvention = CallingConvention.Cdecl)]
-  public static extern void _com_issue_error(int arg1);
+  public static extern void _com_issue_error(int hr);
   [DllImport("comdlg32.dll", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
   public static extern void VariantInit(tagVARIANT* pvarg);
   [DllImport("comdlg32.dll", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
@@ -316,7 +316,7 @@ internal unsafe partial class NativeMethods
   [DllImport("d3dx10_38.dll", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
   public static extern int D3DX10CreateThreadPump(uint cThreads, uint cGroupSize, ID3DX10ThreadPump** ppThreadPump);
   [DllImport("d3dx9_38.dll", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
-  public static extern IDirect3D9* Direct3DCreate9(uint a);
+  public static extern IDirect3D9* Direct3DCreate9(uint SDKVersion);
   internal static _D3D10_SHADER_MACRO* GetNativeMacros(ShaderMacro* pThis)
   {
     return *(((_D3D10_SHADER_MACRO**)((byte*)pThis + 0)));
@@ -325,8 +325,7 @@ internal unsafe partial class NativeMethods
   {
     if (hr != 0)
     {
-      Exception ex = GenerateException(hr);
-      throw ex;
+      throw GenerateException(hr);
     }
   }
   internal static Exception GenerateException(int hr)
@@ -379,7 +378,7 @@ internal unsafe partial class NativeMethods
   {
     int data = *(((int*)((byte*)s + 0)));
     *(((int*)((byte*)pThis + 0))) = data;
-    if (data != (((int)0)))
+    if (data != 0)
     {
       InterlockedIncrement(((int*)((byte*)data + 8)));
     }
@@ -388,7 +387,7 @@ internal unsafe partial class NativeMethods
   internal static void AddRefBstr(_bstr_t* pThis)
   {
     uint data = (uint)(*(((int*)((byte*)pThis + 0))));
-    if (data != (((uint)0u)))
+    if (data != 0u)
     {
       InterlockedIncrement(((int*)((byte*)data + 8u)));
     }
@@ -405,7 +404,7 @@ internal unsafe partial class NativeMethods
     tagVARIANT* source = (tagVARIANT*)((void*)varSrc);
     VariantInit(destination);
     int result = VariantCopy(destination, source);
-    if (result < ((int)0))
+    if (result < 0)
     {
       _com_issue_error(result);
     }
@@ -416,38 +415,38 @@ internal unsafe partial class NativeMethods
     *(((ushort*)((byte*)pThis + 0))) = *(((ushort*)((byte*)f + 0)));
     return pThis;
   }
-  internal static ay* InitializeDxgiDevicePointer(ay* pThis)
+  internal static IDXGIDevicePtr* InitializeDxgiDevicePointer(IDXGIDevicePtr* pThis)
   {
     *(((int*)((byte*)pThis + 0))) = 0;
     return pThis;
   }
-  internal static ay* InitializeDxgiDevicePointer(ay* pThis, int @null)
+  internal static IDXGIDevicePtr* InitializeDxgiDevicePointer(IDXGIDevicePtr* pThis, int @null)
   {
     *(((int*)((byte*)pThis + 0))) = 0;
-    if (@null != (((int)0)))
+    if (@null != 0)
     {
       _com_issue_error(unchecked((int)0x80004003));
     }
     return pThis;
   }
-  internal static IDXGIDevice* GetDxgiDevice(ay* pThis)
+  internal static IDXGIDevice* GetDxgiDevice(IDXGIDevicePtr* pThis)
   {
-    if (*(((int*)((byte*)pThis + 0))) == (((int)0)))
+    if (*(((int*)((byte*)pThis + 0))) == 0)
     {
       _com_issue_error(unchecked((int)0x80004003));
     }
     return (IDXGIDevice*)*(((int*)((byte*)pThis + 0)));
   }
-  internal static bool HasDxgiDevice(ay* pThis)
+  internal static bool HasDxgiDevice(IDXGIDevicePtr* pThis)
   {
-    return (((*(((int*)((byte*)pThis + 0))) == (((int)0)))) ? 0 : 1) != 0;
+    return (((*(((int*)((byte*)pThis + 0))) == 0)) ? 0 : 1) != 0;
   }
   internal static void _freea(void* _Memory)
   {
-    if (_Memory != ((void*)0))
+    if (_Memory != null)
     {
       _Memory = (void*)((byte*)_Memory - 8);
-      if (*(((int*)((byte*)_Memory + 0))) == ((int)56797))
+      if (*(((int*)((byte*)_Memory + 0))) == 56797)
       {
         free(_Memory);
       }
@@ -455,56 +454,56 @@ internal unsafe partial class NativeMethods
   }
   internal static void* _MarkAllocaS(void* _Ptr, uint _Marker)
   {
-    if (_Ptr != ((void*)0))
+    if (_Ptr != null)
     {
       *(((int*)((byte*)_Ptr + 0))) = (int)_Marker;
       _Ptr = (void*)((byte*)_Ptr + 8);
     }
     return _Ptr;
   }
-  internal static az* InitializeDxgiDeviceSubObjectPointer(az* pThis)
+  internal static IDXGIDeviceSubObjectPtr* InitializeDxgiDeviceSubObjectPointer(IDXGIDeviceSubObjectPtr* pThis)
   {
     *(((int*)((byte*)pThis + 0))) = 0;
     return pThis;
   }
-  internal static az* InitializeDxgiDeviceSubObjectPointer(az* pThis, int @null)
+  internal static IDXGIDeviceSubObjectPtr* InitializeDxgiDeviceSubObjectPointer(IDXGIDeviceSubObjectPtr* pThis, int @null)
   {
     *(((int*)((byte*)pThis + 0))) = 0;
-    if (@null != (((int)0)))
+    if (@null != 0)
     {
       _com_issue_error(unchecked((int)0x80004003));
     }
     return pThis;
   }
-  internal static IDXGIDeviceSubObject* GetDxgiDeviceSubObject(az* pThis)
+  internal static IDXGIDeviceSubObject* GetDxgiDeviceSubObject(IDXGIDeviceSubObjectPtr* pThis)
   {
     return (IDXGIDeviceSubObject*)*(((int*)((byte*)pThis + 0)));
   }
-  internal static ba* InitializeDxgiResourcePointer(ba* pThis)
+  internal static IDXGIResourcePtr* InitializeDxgiResourcePointer(IDXGIResourcePtr* pThis)
   {
     *(((int*)((byte*)pThis + 0))) = 0;
     return pThis;
   }
-  internal static ba* InitializeDxgiResourcePointer(ba* pThis, int @null)
+  internal static IDXGIResourcePtr* InitializeDxgiResourcePointer(IDXGIResourcePtr* pThis, int @null)
   {
     *(((int*)((byte*)pThis + 0))) = 0;
-    if (@null != (((int)0)))
+    if (@null != 0)
     {
       _com_issue_error(unchecked((int)0x80004003));
     }
     return pThis;
   }
-  internal static IDXGIResource* GetDxgiResource(ba* pThis)
+  internal static IDXGIResource* GetDxgiResource(IDXGIResourcePtr* pThis)
   {
-    if (*(((int*)((byte*)pThis + 0))) == (((int)0)))
+    if (*(((int*)((byte*)pThis + 0))) == 0)
     {
       _com_issue_error(unchecked((int)0x80004003));
     }
     return (IDXGIResource*)*(((int*)((byte*)pThis + 0)));
   }
-  internal static bool HasDxgiResource(ba* pThis)
+  internal static bool HasDxgiResource(IDXGIResourcePtr* pThis)
   {
-    return (((*(((int*)((byte*)pThis + 0))) == (((int)0)))) ? 0 : 1) != 0;
+    return (((*(((int*)((byte*)pThis + 0))) == 0)) ? 0 : 1) != 0;
   }
   internal static D3DXVECTOR2* D3DXVec2Lerp(D3DXVECTOR2* pOut, D3DXVECTOR2* pV1, D3DXVECTOR2* pV2, float s)
   {
@@ -618,7 +617,7 @@ internal unsafe partial class NativeMethods
   }
   internal static D3DXMATRIX* GetMatrixPointer(D3DXMATRIX* pThis)
   {
-    return (D3DXMATRIX*)(pThis);
+    return pThis;
   }
   internal static D3DXMATRIX* SubtractMatrices(D3DXMATRIX* pM1, D3DXMATRIX* pOut, D3DXMATRIX* pM2)
   {
@@ -787,7 +786,7 @@ internal unsafe partial class NativeMethods
   }
   internal static D3DXVECTOR3* GetVector3Pointer(D3DXVECTOR3* pThis)
   {
-    return (D3DXVECTOR3*)(pThis);
+    return pThis;
   }
   internal static float D3DXVec3Dot(D3DXVECTOR3* pV1, D3DXVECTOR3* pV2)
   {
@@ -990,7 +989,7 @@ internal unsafe partial class NativeMethods
   }
   internal static D3DXQUATERNION* GetQuaternionPointer(D3DXQUATERNION* pThis)
   {
-    return (D3DXQUATERNION*)(pThis);
+    return pThis;
   }
   internal static D3DXQUATERNION* SubtractQuaternions(D3DXQUATERNION* pQ1, D3DXQUATERNION* pOut, D3DXQUATERNION* pQ2)
   {
@@ -1018,7 +1017,7 @@ internal unsafe partial class NativeMethods
   }
   internal static IUnknown* GetUnknownPointer(IUnknown* pThis)
   {
-    return (IUnknown*)(pThis);
+    return pThis;
   }
   internal static uint WatchDogAddRef(WatchDog* pThis)
   {
@@ -1059,14 +1058,14 @@ internal unsafe partial class NativeMethods
     *(((float*)((byte*)c + 12))) = a;
     return c;
   }
-  internal static bn* InitializeDevicePointer(bn* pThis)
+  internal static ID3D10DevicePtr* InitializeDevicePointer(ID3D10DevicePtr* pThis)
   {
     *(((int*)((byte*)pThis + 0))) = 0;
     return pThis;
   }
-  internal static ID3D10Device* GetDevice(bn* pThis)
+  internal static ID3D10Device* GetDevice(ID3D10DevicePtr* pThis)
   {
-    if (*(((int*)((byte*)pThis + 0))) == (((int)0)))
+    if (*(((int*)((byte*)pThis + 0))) == 0)
     {
       _com_issue_error(unchecked((int)0x80004003));
     }
@@ -1079,19 +1078,19 @@ internal unsafe partial class NativeMethods
   }
   internal static ID3D10Include* GetIncludePointer(ID3D10Include* pThis)
   {
-    return (ID3D10Include*)(pThis);
+    return pThis;
   }
   internal static _D3DX10_SPRITE* GetSpritePointer(_D3DX10_SPRITE* pThis)
   {
-    return (_D3DX10_SPRITE*)(pThis);
+    return pThis;
   }
   internal static D3DXCOLOR* GetColorPointer(D3DXCOLOR* pThis)
   {
-    return (D3DXCOLOR*)(pThis);
+    return pThis;
   }
   internal static D3DXVECTOR2* GetVector2Pointer(D3DXVECTOR2* pThis)
   {
-    return (D3DXVECTOR2*)(pThis);
+    return pThis;
   }
   internal static void DestroyTexture1DDesc(CD3D10_TEXTURE1D_DESC* pThis)
   {
@@ -1144,11 +1143,11 @@ internal unsafe partial class NativeMethods
   }
   internal static ID3DX10DataLoader* GetDataLoaderPointer(ID3DX10DataLoader* pThis)
   {
-    return (ID3DX10DataLoader*)(pThis);
+    return pThis;
   }
   internal static void* DeleteDataLoaderProxy(DirectX.Direct3D10.DataLoaderProxy* pThis, uint flags)
   {
-    bt* s = (bt*)((byte*)pThis + 8);
+    ThreadPumpObjectHandle* s = (ThreadPumpObjectHandle*)((byte*)pThis + 8);
     IntPtr gcHandle = new IntPtr(*(((int*)((byte*)s + 0))));
     GCHandle handle = (GCHandle)gcHandle;
     handle.Free();
@@ -1161,7 +1160,7 @@ internal unsafe partial class NativeMethods
   }
   internal static void DestroyDataLoaderProxy(DirectX.Direct3D10.DataLoaderProxy* pThis)
   {
-    bt* s = (bt*)((byte*)pThis + 8);
+    ThreadPumpObjectHandle* s = (ThreadPumpObjectHandle*)((byte*)pThis + 8);
     IntPtr gcHandle = new IntPtr(*(((int*)((byte*)s + 0))));
     GCHandle handle = (GCHandle)gcHandle;
     handle.Free();
@@ -1169,11 +1168,11 @@ internal unsafe partial class NativeMethods
   }
   internal static ID3DX10DataProcessor* GetDataProcessorPointer(ID3DX10DataProcessor* pThis)
   {
-    return (ID3DX10DataProcessor*)(pThis);
+    return pThis;
   }
   internal static void* DeleteDataProcessorProxy(DirectX.Direct3D10.DataProcessorProxy* pThis, uint flags)
   {
-    bt* s = (bt*)((byte*)pThis + 8);
+    ThreadPumpObjectHandle* s = (ThreadPumpObjectHandle*)((byte*)pThis + 8);
     IntPtr gcHandle = new IntPtr(*(((int*)((byte*)s + 0))));
     GCHandle handle = (GCHandle)gcHandle;
     handle.Free();
@@ -1186,7 +1185,7 @@ internal unsafe partial class NativeMethods
   }
   internal static void DestroyDataProcessorProxy(DirectX.Direct3D10.DataProcessorProxy* pThis)
   {
-    bt* s = (bt*)((byte*)pThis + 8);
+    ThreadPumpObjectHandle* s = (ThreadPumpObjectHandle*)((byte*)pThis + 8);
     IntPtr gcHandle = new IntPtr(*(((int*)((byte*)s + 0))));
     GCHandle handle = (GCHandle)gcHandle;
     handle.Free();
@@ -1198,7 +1197,7 @@ internal unsafe partial class NativeMethods
   }
   internal static ID3DX10ThreadPump* GetThreadPumpPointer(ID3DX10ThreadPump* pThis)
   {
-    return (ID3DX10ThreadPump*)(pThis);
+    return pThis;
   }
   internal static uint ThreadPumpProxyAddRef(DirectX.Direct3D10.ThreadPumpProxy* pThis)
   {
@@ -1208,14 +1207,14 @@ internal unsafe partial class NativeMethods
   {
     return 1;
   }
-  internal static bt* AllocateThreadPumpHandle(bt* pThis, DirectX.Direct3D10.IThreadPumpObject t)
+  internal static ThreadPumpObjectHandle* AllocateThreadPumpHandle(ThreadPumpObjectHandle* pThis, DirectX.Direct3D10.IThreadPumpObject t)
   {
     IntPtr gcHandle = (IntPtr)GCHandle.Alloc(t);
     *(((int*)((byte*)pThis + 0))) = gcHandle.ToInt32();
     return pThis;
   }
   [DebuggerStepThrough]
-  internal static void FreeThreadPumpHandle(bt* pThis)
+  internal static void FreeThreadPumpHandle(ThreadPumpObjectHandle* pThis)
   {
     IntPtr gcHandle = new IntPtr(*(((int*)((byte*)pThis + 0))));
     GCHandle handle = (GCHandle)gcHandle;
@@ -1223,34 +1222,34 @@ internal unsafe partial class NativeMethods
     *(((int*)((byte*)pThis + 0))) = 0;
   }
   [DebuggerStepThrough]
-  internal static bt* SetThreadPumpHandleTarget(bt* pThis, DirectX.Direct3D10.IThreadPumpObject t)
+  internal static ThreadPumpObjectHandle* SetThreadPumpHandleTarget(ThreadPumpObjectHandle* pThis, DirectX.Direct3D10.IThreadPumpObject t)
   {
     IntPtr gcHandle = new IntPtr(*(((int*)((byte*)pThis + 0))));
     GCHandle handle = (GCHandle)gcHandle;
     handle.Target = t;
     return pThis;
   }
-  internal static DirectX.Direct3D10.IThreadPumpObject GetThreadPumpHandleTarget(bt* pThis)
+  internal static DirectX.Direct3D10.IThreadPumpObject GetThreadPumpHandleTarget(ThreadPumpObjectHandle* pThis)
   {
     IntPtr gcHandle = new IntPtr(*(((int*)((byte*)pThis + 0))));
     GCHandle handle = (GCHandle)gcHandle;
     return (DirectX.Direct3D10.IThreadPumpObject)(handle.Target);
   }
-  internal static bu* AllocateSlotHandle(bu* pThis, System.LocalDataStoreSlot t)
+  internal static LocalDataStoreSlotHandle* AllocateSlotHandle(LocalDataStoreSlotHandle* pThis, System.LocalDataStoreSlot t)
   {
     IntPtr gcHandle = (IntPtr)GCHandle.Alloc(t);
     *(((int*)((byte*)pThis + 0))) = gcHandle.ToInt32();
     return pThis;
   }
   [DebuggerStepThrough]
-  internal static void FreeSlotHandle(bu* pThis)
+  internal static void FreeSlotHandle(LocalDataStoreSlotHandle* pThis)
   {
     IntPtr gcHandle = new IntPtr(*(((int*)((byte*)pThis + 0))));
     GCHandle handle = (GCHandle)gcHandle;
     handle.Free();
     *(((int*)((byte*)pThis + 0))) = 0;
   }
-  internal static System.LocalDataStoreSlot GetSlotHandleTarget(bu* pThis)
+  internal static System.LocalDataStoreSlot GetSlotHandleTarget(LocalDataStoreSlotHandle* pThis)
   {
     IntPtr gcHandle = new IntPtr(*(((int*)((byte*)pThis + 0))));
     GCHandle handle = (GCHandle)gcHandle;
