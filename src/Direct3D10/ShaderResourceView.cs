@@ -30,16 +30,16 @@ namespace DirectX.Direct3D10
 
         public ShaderResourceView(Device device, String filename, ThreadPump pump)
         {
-	        bool __success = false;
+	        bool success = false;
 	        try 
 	        {
                 ID3DX10ThreadPump* ptr = (((pump)==(null))?(null):pump.D3D10ThreadPump);
                 InternalFromFile(device, filename, 0, ptr);
-		        __success = true;
+		        success = true;
 	        }
 	        finally 
 	        {
-                if (!__success)
+                if (!success)
                 {
                     base.Dispose(true);
                 }

@@ -30,15 +30,15 @@ namespace DirectX.Direct3D10
 
         public Texture2D(Device device, ThreadPump pump, String filename)
 	    {
-		    bool __success = false;
+		    bool success = false;
 		    try 
 		    {
 			    CreateInternalFromFile(device, filename, 0, pump);
-			    __success = true;
+			    success = true;
 		    }
 		    finally
 		    {
-                if (!__success)
+                if (!success)
                 {
                     base.Dispose(true);
                 }
