@@ -15,15 +15,15 @@ namespace DirectX.Direct3D10
 			StreamOutElement[] streamOut,
 			int stride) : base(null)
 		{
-			bool releaseOnException = false;
+			bool success = false;
 			try
 			{
 				this.CreateInternal(device, bytecode, streamOut, stride);
-				releaseOnException = true;
+				success = true;
 			}
 			finally
 			{
-				if (!releaseOnException)
+				if (!success)
 				{
 					base.Dispose(true);
 				}
@@ -35,15 +35,15 @@ namespace DirectX.Direct3D10
 			ShaderByteCode bytecode,
 			StreamOutElement[] streamOut) : base(null)
 		{
-			bool releaseOnException = false;
+			bool success = false;
 			try
 			{
 				this.CreateInternal(device, bytecode, streamOut, 0);
-				releaseOnException = true;
+				success = true;
 			}
 			finally
 			{
-				if (!releaseOnException)
+				if (!success)
 				{
 					base.Dispose(true);
 				}
