@@ -21,9 +21,9 @@ namespace DirectX.Direct3D10
             }
         }
 
-        internal ShaderResourceCollection(ShaderStage state)
+        internal ShaderResourceCollection(ShaderStage stage)
         {
-            this.stage = state;
+            this.stage = stage;
         }
         
         #region Declarations

@@ -33,8 +33,8 @@ namespace DirectX.Direct3D10
 	        bool success = false;
 	        try 
 	        {
-                ID3DX10ThreadPump* ptr = (((pump)==(null))?(null):pump.D3D10ThreadPump);
-                InternalFromFile(device, filename, 0, ptr);
+                ID3DX10ThreadPump* pPump = (((pump)==(null))?(null):pump.D3D10ThreadPump);
+                InternalFromFile(device, filename, 0, pPump);
 		        success = true;
 	        }
 	        finally 

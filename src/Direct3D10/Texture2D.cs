@@ -47,12 +47,12 @@ namespace DirectX.Direct3D10
 
         public void ComputeNormalMap(Texture2D source, NormalMapFlags flags, ChannelFlags channel, float amplitude)
         {
-	        int _retValue;
+	        int hr;
             ID3D10Texture2D *pDest = (ID3D10Texture2D*)pUnknown;
-            _retValue = NativeMethods.D3DX10ComputeNormalMap((ID3D10Texture2D*)source.pUnknown, (uint)flags, (uint)channel, amplitude, pDest);
-	        if (_retValue != 0)
+            hr = NativeMethods.D3DX10ComputeNormalMap((ID3D10Texture2D*)source.pUnknown, (uint)flags, (uint)channel, amplitude, pDest);
+	        if (hr != 0)
 	        {
-                throw(NativeMethods.GenerateException(_retValue));
+                throw(NativeMethods.GenerateException(hr));
 	        }
         }
 
