@@ -129,7 +129,7 @@ namespace DirectX.Direct3D10 {
 		/// <param name="info">Information describing an attribute used to label an assemblies fields.</param>
 		/// <returns>Step rate for the member.</returns>
 		static internal int GetStepRate( System.Reflection.FieldInfo info ) {
-			if( (object) info == (object) null ) {
+			if( (object) info == null ) {
 				throw new System.ArgumentNullException();
 			}
 
@@ -160,14 +160,14 @@ namespace DirectX.Direct3D10 {
 		/// <param name="pDevice">Unmanaged pointer to an input layout buffer.</param>
 		/// <returns><see cref="DirectX.Direct3D10.InputLayout" /> object associated to the provided <c>ID3D10InputLayout</c> interface.</returns>
 		static unsafe internal InputLayout FindInputLayout( ID3D10InputLayout* pDevice ) {
-			if( pDevice == (ID3D10InputLayout*) 0 ) {
+			if( pDevice == null ) {
 				return null;
 			}
 
 			InputLayout inputLayout =
 						(InputLayout) DirectXObject.FindWrapper( (IUnknown*) pDevice );
 
-			if( inputLayout == (InputLayout) null ) {
+			if( inputLayout == null ) {
 				inputLayout = new InputLayout( pDevice );
 				inputLayout.RegisterShadow();
 			}

@@ -122,7 +122,7 @@ namespace DirectX.Direct3D10
 		protected static unsafe void ConvertMode(ResourceMapMode mode, D3D10_MAP *rMap, uint *rFlags)
 		{
 			// Get the mode portion and cast into map for pass through.
-			*(D3D10_MAP *)rMap = (D3D10_MAP)((int)mode & 15);
+			*rMap = (D3D10_MAP)((int)mode & 15);
 
 			// Determine the flags piece.  If the bit is being used, turn on the D3D eqivilant.
 			*rFlags = (((mode & ResourceMapMode.DoNotWait) == ResourceMapMode.DoNotWait) ? 0x100000u : 0u);

@@ -67,7 +67,7 @@ namespace DirectX.Direct3D10
 			int hr;
 			
 			hr = NativeMethods.D3D10StateBlockMaskGetSetting(pMask, (_D3D10_DEVICE_STATE_TYPES)type,
-				(uint)0);
+				0u);
 
 			return (hr == 1) ? true : false;
 		}
