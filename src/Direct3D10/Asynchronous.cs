@@ -42,13 +42,13 @@ namespace DirectX.Direct3D10
 			get { return (ID3D10Asynchronous *)pUnknown; }
 		}
 
-		protected static unsafe Asynchronous FindAsynchronous(ID3D10Asynchronous *pDevice)
+		protected static unsafe Asynchronous FindAsynchronous(ID3D10Asynchronous *pAsynchronous)
 		{
-			Asynchronous newObject = (Asynchronous)FindWrapper((IUnknown *)pDevice);
+			Asynchronous newObject = (Asynchronous)FindWrapper((IUnknown *)pAsynchronous);
 
 			if (newObject == null)
 			{
-				newObject = new Asynchronous(pDevice);
+				newObject = new Asynchronous(pAsynchronous);
 				newObject.RegisterShadow();
 			}
 

@@ -20,13 +20,13 @@ namespace DirectX.Direct3D10
 			get { return (ID3D10BlendState *)pUnknown; }
 		}
 
-		internal static unsafe BlendState FindBlendState(ID3D10BlendState *pDevice)
+		internal static unsafe BlendState FindBlendState(ID3D10BlendState *pBlendState)
 		{
-			BlendState newObject = (BlendState)FindWrapper((IUnknown *)pDevice);
+			BlendState newObject = (BlendState)FindWrapper((IUnknown *)pBlendState);
 
 			if (newObject == null)
 			{
-				newObject = new BlendState(pDevice);
+				newObject = new BlendState(pBlendState);
 				newObject.RegisterShadow();
 			}
 

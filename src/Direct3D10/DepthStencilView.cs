@@ -43,14 +43,14 @@ namespace DirectX.Direct3D10
         /// <summary>
         /// Find and return a new or existing associated managed wrapper instance.
         /// </summary>
-        internal static DepthStencilView FindDepthStencilView(ID3D10DepthStencilView *pDevice)
+        internal static DepthStencilView FindDepthStencilView(ID3D10DepthStencilView *pDepthStencilView)
         {
             DepthStencilView newObject = 
-                (DepthStencilView)FindWrapper((IUnknown*)pDevice);
+                (DepthStencilView)FindWrapper((IUnknown*)pDepthStencilView);
             if (newObject == null)
             {
                 // NOTE: Use 'new' safe constructor to acquire reference automatically.
-                newObject = new DepthStencilView(pDevice);
+                newObject = new DepthStencilView(pDepthStencilView);
                 newObject.RegisterShadow();
             }
             return newObject;

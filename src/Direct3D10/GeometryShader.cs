@@ -100,14 +100,14 @@ namespace DirectX.Direct3D10
 			get { return (ID3D10GeometryShader*)pUnknown; }
 		}
 		#endregion
-		internal static unsafe GeometryShader FindGeometryShader(ID3D10GeometryShader* pDevice)
+		internal static unsafe GeometryShader FindGeometryShader(ID3D10GeometryShader* pGeometryShader)
 		{
-			if (pDevice == null)
+			if (pGeometryShader == null)
 				return null;
-			GeometryShader obj = (GeometryShader)FindWrapper((IUnknown*)pDevice);
+			GeometryShader obj = (GeometryShader)FindWrapper((IUnknown*)pGeometryShader);
 			if (obj == null)
 			{
-				obj = new GeometryShader(pDevice);
+				obj = new GeometryShader(pGeometryShader);
 				obj.RegisterShadow();
 			}
 			return obj;

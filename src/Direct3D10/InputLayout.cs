@@ -157,18 +157,18 @@ namespace DirectX.Direct3D10 {
 		}
 
 		/// <summary>Gets a <see cref="DirectX.Direct3D10.InputLayout" /> object of a <c>ID3D10InputLayout</c> interface.</summary>
-		/// <param name="pDevice">Unmanaged pointer to an input layout buffer.</param>
+		/// <param name="pInputLayout">Unmanaged pointer to an input layout buffer.</param>
 		/// <returns><see cref="DirectX.Direct3D10.InputLayout" /> object associated to the provided <c>ID3D10InputLayout</c> interface.</returns>
-		static unsafe internal InputLayout FindInputLayout( ID3D10InputLayout* pDevice ) {
-			if( pDevice == null ) {
+		static unsafe internal InputLayout FindInputLayout( ID3D10InputLayout* pInputLayout ) {
+			if( pInputLayout == null ) {
 				return null;
 			}
 
 			InputLayout inputLayout =
-						(InputLayout) DirectXObject.FindWrapper( (IUnknown*) pDevice );
+						(InputLayout) DirectXObject.FindWrapper( (IUnknown*) pInputLayout );
 
 			if( inputLayout == null ) {
-				inputLayout = new InputLayout( pDevice );
+				inputLayout = new InputLayout( pInputLayout );
 				inputLayout.RegisterShadow();
 			}
 

@@ -13,14 +13,14 @@ namespace DirectX.Direct3D10
 			get { return (ID3D10PixelShader*)pUnknown; }
 		}
 		#endregion
-		internal static unsafe PixelShader FindPixelShader(ID3D10PixelShader* pDevice)
+		internal static unsafe PixelShader FindPixelShader(ID3D10PixelShader* pPixelShader)
 		{
-			if (pDevice == null)
+			if (pPixelShader == null)
 				return null;
-			PixelShader obj = (PixelShader)FindWrapper((IUnknown*)pDevice);
+			PixelShader obj = (PixelShader)FindWrapper((IUnknown*)pPixelShader);
 			if (obj == null)
 			{
-				obj = new PixelShader(pDevice);
+				obj = new PixelShader(pPixelShader);
 				obj.RegisterShadow();
 			}
 			return obj;

@@ -34,14 +34,14 @@ namespace DirectX.Direct3D10
         /// <summary>
         /// Find and return a new or existing associated managed wrapper instance.
         /// </summary>
-        internal static Predicate FindPredicate(ID3D10Predicate *pDevice)
+        internal static Predicate FindPredicate(ID3D10Predicate *pPredicate)
         {
             Predicate newObject = 
-                (Predicate)FindWrapper((IUnknown*)pDevice);
+                (Predicate)FindWrapper((IUnknown*)pPredicate);
             if (newObject == null)
             {
                 // NOTE: Use 'new' safe constructor to acquire reference automatically.
-                newObject = new Predicate(pDevice);
+                newObject = new Predicate(pPredicate);
                 newObject.RegisterShadow();
             }
             return newObject;

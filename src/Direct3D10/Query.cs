@@ -42,14 +42,14 @@ namespace DirectX.Direct3D10
         /// <summary>
         /// Find and return a new or existing associated managed wrapper instance.
         /// </summary>
-        protected static Query FindQuery(ID3D10Query *pDevice)
+        protected static Query FindQuery(ID3D10Query *pQuery)
         {
             Query newObject = 
-                (Query)FindWrapper((IUnknown*)pDevice);
+                (Query)FindWrapper((IUnknown*)pQuery);
             if (newObject == null)
             {
                 // NOTE: Use 'new' safe constructor to acquire reference automatically.
-                newObject = new Query(pDevice);
+                newObject = new Query(pQuery);
                 newObject.RegisterShadow();
             }
             return newObject;

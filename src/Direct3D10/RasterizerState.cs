@@ -15,12 +15,12 @@ namespace DirectX.Direct3D10
 				return (ID3D10RasterizerState*)pUnknown;
 			}
 		}
-		internal static unsafe RasterizerState FindRasterizerState(ID3D10RasterizerState* pDevice)
+		internal static unsafe RasterizerState FindRasterizerState(ID3D10RasterizerState* pRasterizerState)
 		{
-			RasterizerState obj = (RasterizerState)FindWrapper((IUnknown*)pDevice);
+			RasterizerState obj = (RasterizerState)FindWrapper((IUnknown*)pRasterizerState);
 			if (obj == null)
 			{
-				obj = new RasterizerState(pDevice);
+				obj = new RasterizerState(pRasterizerState);
 				obj.RegisterShadow();
 			}
 			return obj;

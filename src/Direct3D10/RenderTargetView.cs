@@ -43,14 +43,14 @@ namespace DirectX.Direct3D10
         /// <summary>
         /// Find and return a new or existing associated managed wrapper instance.
         /// </summary>
-        internal static RenderTargetView FindRenderTargetView(ID3D10RenderTargetView *pDevice)
+        internal static RenderTargetView FindRenderTargetView(ID3D10RenderTargetView *pRenderTargetView)
         {
             RenderTargetView newObject = 
-                (RenderTargetView)FindWrapper((IUnknown*)pDevice);
+                (RenderTargetView)FindWrapper((IUnknown*)pRenderTargetView);
             if (newObject == null)
             {
                 // NOTE: Use 'new' safe constructor to acquire reference automatically.
-                newObject = new RenderTargetView(pDevice);
+                newObject = new RenderTargetView(pRenderTargetView);
                 newObject.RegisterShadow();
             }
             return newObject;

@@ -159,16 +159,16 @@ namespace DirectX.Direct3D10
 			get { return (ID3D10Buffer *)pUnknown; }
 		}
 
-		internal static unsafe Buffer FindBuffer(ID3D10Buffer *pDevice)
+		internal static unsafe Buffer FindBuffer(ID3D10Buffer *pBuffer)
 		{
-			if(pDevice == null)
+			if(pBuffer == null)
 				return null;
 
-			Buffer newObject = (Buffer)FindWrapper((IUnknown *)pDevice);
+			Buffer newObject = (Buffer)FindWrapper((IUnknown *)pBuffer);
 
 			if (newObject == null)
 			{
-				newObject = new Buffer(pDevice);
+				newObject = new Buffer(pBuffer);
 				newObject.RegisterShadow();
 			}
 

@@ -14,12 +14,12 @@ namespace DirectX.Direct3D10
 				return (ID3D10SamplerState*)pUnknown;
 			}
 		}
-		internal static unsafe SamplerState FindSamplerState(ID3D10SamplerState* pDevice)
+		internal static unsafe SamplerState FindSamplerState(ID3D10SamplerState* pSamplerState)
 		{
-			SamplerState obj = (SamplerState)FindWrapper((IUnknown*)pDevice);
+			SamplerState obj = (SamplerState)FindWrapper((IUnknown*)pSamplerState);
 			if (obj == null)
 			{
-				obj = new SamplerState(pDevice);
+				obj = new SamplerState(pSamplerState);
 				obj.RegisterShadow();
 			}
 			return obj;

@@ -97,14 +97,14 @@ namespace DirectX.Direct3D10
         /// <summary>
         /// Find and return a new or existing associated managed wrapper instance.
         /// </summary>
-        internal static ShaderResourceView FindShaderResourceView(ID3D10ShaderResourceView *pDevice)
+        internal static ShaderResourceView FindShaderResourceView(ID3D10ShaderResourceView *pShaderResourceView)
         {
             ShaderResourceView newObject = 
-                (ShaderResourceView)FindWrapper((IUnknown*)pDevice);
+                (ShaderResourceView)FindWrapper((IUnknown*)pShaderResourceView);
             if (newObject == null)
             {
                 // NOTE: Use 'new' safe constructor to acquire reference automatically.
-                newObject = new ShaderResourceView(pDevice);
+                newObject = new ShaderResourceView(pShaderResourceView);
                 newObject.RegisterShadow();
             }
             return newObject;

@@ -16,12 +16,12 @@ namespace DirectX.Direct3D10
 			get { return (ID3D10Counter *)pUnknown; }
 		}
 
-		protected static unsafe Counter FindCounter(ID3D10Counter *pDevice)
+		protected static unsafe Counter FindCounter(ID3D10Counter *pCounter)
 		{
-			Counter newObject = (Counter)FindWrapper((IUnknown *)pDevice);
+			Counter newObject = (Counter)FindWrapper((IUnknown *)pCounter);
 			if (newObject == null)
 			{
-				newObject = new Counter(pDevice);
+				newObject = new Counter(pCounter);
 				newObject.RegisterShadow();
 			}
 
@@ -163,13 +163,13 @@ namespace DirectX.Direct3D10
 			get { return (ID3D10DepthStencilState *)pUnknown; }
 		}
 
-		internal static unsafe DepthStencilState FindDepthStencilState(ID3D10DepthStencilState *pDevice)
+		internal static unsafe DepthStencilState FindDepthStencilState(ID3D10DepthStencilState *pDepthStencilState)
 		{
-			DepthStencilState newObject = (DepthStencilState)FindWrapper((IUnknown *)pDevice);
+			DepthStencilState newObject = (DepthStencilState)FindWrapper((IUnknown *)pDepthStencilState);
 
 			if (newObject == null)
 			{
-				newObject = new DepthStencilState(pDevice);
+				newObject = new DepthStencilState(pDepthStencilState);
 				newObject.RegisterShadow();
 			}
 

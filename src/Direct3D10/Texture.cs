@@ -167,12 +167,12 @@ namespace DirectX.Direct3D10
 			get { return (ID3D10Texture1D *)pUnknown; }
 		}
 
-		protected static unsafe Texture1D FindTexture1D(ID3D10Texture1D *pDevice)
+		protected static unsafe Texture1D FindTexture1D(ID3D10Texture1D *pTexture1D)
 		{
-			Texture1D newObject = (Texture1D)FindWrapper((IUnknown *)pDevice);
+			Texture1D newObject = (Texture1D)FindWrapper((IUnknown *)pTexture1D);
 			if (newObject == null)
 			{
-				newObject = new Texture1D(pDevice);
+				newObject = new Texture1D(pTexture1D);
 				newObject.RegisterShadow();
 			}
 

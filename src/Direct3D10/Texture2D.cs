@@ -78,14 +78,14 @@ namespace DirectX.Direct3D10
         /// <summary>
         /// Find and return a new or existing associated managed wrapper instance.
         /// </summary>
-        protected static Texture2D FindTexture2D(ID3D10Texture2D *pDevice)
+        protected static Texture2D FindTexture2D(ID3D10Texture2D *pTexture2D)
         {
             Texture2D newObject = 
-                (Texture2D)FindWrapper((IUnknown*)pDevice);
+                (Texture2D)FindWrapper((IUnknown*)pTexture2D);
             if (newObject == null)
             {
                 // NOTE: Use 'new' safe constructor to acquire reference automatically.
-                newObject = new Texture2D(pDevice);
+                newObject = new Texture2D(pTexture2D);
                 newObject.RegisterShadow();
             }
             return newObject;

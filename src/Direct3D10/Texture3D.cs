@@ -72,14 +72,14 @@ namespace DirectX.Direct3D10
         /// <summary>
         /// Find and return a new or existing associated managed wrapper instance.
         /// </summary>
-        protected static Texture3D FindTexture3D(ID3D10Texture3D *pDevice)
+        protected static Texture3D FindTexture3D(ID3D10Texture3D *pTexture3D)
         {
             Texture3D newObject = 
-                (Texture3D)FindWrapper((IUnknown*)pDevice);
+                (Texture3D)FindWrapper((IUnknown*)pTexture3D);
             if (newObject == null)
             {
                 // NOTE: Use 'new' safe constructor to acquire reference automatically.
-                newObject = new Texture3D(pDevice);
+                newObject = new Texture3D(pTexture3D);
                 newObject.RegisterShadow();
             }
             return newObject;

@@ -14,14 +14,14 @@ namespace DirectX.Direct3D10
 				return (ID3D10VertexShader*)pUnknown;
 			}
 		}
-		internal static unsafe VertexShader FindVertexShader(ID3D10VertexShader* pDevice)
+		internal static unsafe VertexShader FindVertexShader(ID3D10VertexShader* pVertexShader)
 		{
-			if (pDevice == null)
+			if (pVertexShader == null)
 				return null;
-			VertexShader obj = (VertexShader)FindWrapper((IUnknown*)pDevice);
+			VertexShader obj = (VertexShader)FindWrapper((IUnknown*)pVertexShader);
 			if (obj == null)
 			{
-				obj = new VertexShader(pDevice);
+				obj = new VertexShader(pVertexShader);
 				obj.RegisterShadow();
 			}
 			return obj;
