@@ -30,16 +30,16 @@ namespace DirectX.Direct3D10
 
         public ShaderResourceView(Device device, String filename, ThreadPump pump)
         {
-	        bool __success = false;
+	        bool success = false;
 	        try 
 	        {
-                ID3DX10ThreadPump* ptr = (((pump)==(null))?(null):pump.D3D10ThreadPump);
-                InternalFromFile(device, filename, 0, ptr);
-		        __success = true;
+                ID3DX10ThreadPump* pPump = (((pump)==(null))?(null):pump.D3D10ThreadPump);
+                InternalFromFile(device, filename, 0, pPump);
+		        success = true;
 	        }
 	        finally 
 	        {
-                if (!__success)
+                if (!success)
                 {
                     base.Dispose(true);
                 }
@@ -97,14 +97,14 @@ namespace DirectX.Direct3D10
         /// <summary>
         /// Find and return a new or existing associated managed wrapper instance.
         /// </summary>
-        internal static ShaderResourceView FindShaderResourceView(ID3D10ShaderResourceView *pDevice)
+        internal static ShaderResourceView FindShaderResourceView(ID3D10ShaderResourceView *pShaderResourceView)
         {
             ShaderResourceView newObject = 
-                (ShaderResourceView)FindWrapper((IUnknown*)pDevice);
+                (ShaderResourceView)FindWrapper((IUnknown*)pShaderResourceView);
             if (newObject == null)
             {
                 // NOTE: Use 'new' safe constructor to acquire reference automatically.
-                newObject = new ShaderResourceView(pDevice);
+                newObject = new ShaderResourceView(pShaderResourceView);
                 newObject.RegisterShadow();
             }
             return newObject;

@@ -30,15 +30,15 @@ namespace DirectX.Direct3D10
 
         public Texture2D(Device device, ThreadPump pump, String filename)
 	    {
-		    bool __success = false;
+		    bool success = false;
 		    try 
 		    {
 			    CreateInternalFromFile(device, filename, 0, pump);
-			    __success = true;
+			    success = true;
 		    }
 		    finally
 		    {
-                if (!__success)
+                if (!success)
                 {
                     base.Dispose(true);
                 }
@@ -47,12 +47,12 @@ namespace DirectX.Direct3D10
 
         public void ComputeNormalMap(Texture2D source, NormalMapFlags flags, ChannelFlags channel, float amplitude)
         {
-	        int _retValue;
+	        int hr;
             ID3D10Texture2D *pDest = (ID3D10Texture2D*)pUnknown;
-            _retValue = NativeMethods.D3DX10ComputeNormalMap((ID3D10Texture2D*)source.pUnknown, (uint)flags, (uint)channel, amplitude, pDest);
-	        if (_retValue != 0)
+            hr = NativeMethods.D3DX10ComputeNormalMap((ID3D10Texture2D*)source.pUnknown, (uint)flags, (uint)channel, amplitude, pDest);
+	        if (hr != 0)
 	        {
-                throw(NativeMethods.GenerateException(_retValue));
+                throw(NativeMethods.GenerateException(hr));
 	        }
         }
 
@@ -78,14 +78,14 @@ namespace DirectX.Direct3D10
         /// <summary>
         /// Find and return a new or existing associated managed wrapper instance.
         /// </summary>
-        protected static Texture2D FindTexture2D(ID3D10Texture2D *pDevice)
+        protected static Texture2D FindTexture2D(ID3D10Texture2D *pTexture2D)
         {
             Texture2D newObject = 
-                (Texture2D)FindWrapper((IUnknown*)pDevice);
+                (Texture2D)FindWrapper((IUnknown*)pTexture2D);
             if (newObject == null)
             {
                 // NOTE: Use 'new' safe constructor to acquire reference automatically.
-                newObject = new Texture2D(pDevice);
+                newObject = new Texture2D(pTexture2D);
                 newObject.RegisterShadow();
             }
             return newObject;
