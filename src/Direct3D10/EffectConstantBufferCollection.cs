@@ -39,9 +39,9 @@ namespace DirectX.Direct3D10
             protected EffectConstantBufferCollection	effectConstantBufferCollection;
             protected int	currentIndex;
 
-            public Enumerator(EffectConstantBufferCollection effect)
+            public Enumerator(EffectConstantBufferCollection collection)
             {
-                effectConstantBufferCollection = effect;
+                effectConstantBufferCollection = collection;
                 currentIndex = -1;
             }
 

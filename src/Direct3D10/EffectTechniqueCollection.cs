@@ -39,9 +39,9 @@ namespace DirectX.Direct3D10
             protected EffectTechniqueCollection	effectTechniqueCollection;
             protected int	currentIndex;
 
-            public Enumerator(EffectTechniqueCollection effect)
+            public Enumerator(EffectTechniqueCollection collection)
             {
-                effectTechniqueCollection = effect;
+                effectTechniqueCollection = collection;
                 currentIndex = -1;
             }
 

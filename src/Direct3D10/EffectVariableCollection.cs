@@ -39,9 +39,9 @@ namespace DirectX.Direct3D10
             protected EffectVariableCollection	effectVariableCollection;
             protected int	currentIndex;
 
-            public Enumerator(EffectVariableCollection effect)
+            public Enumerator(EffectVariableCollection collection)
             {
-                effectVariableCollection = effect;
+                effectVariableCollection = collection;
                 currentIndex = -1;
             }
 
