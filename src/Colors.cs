@@ -87,7 +87,7 @@ namespace DirectX
 
 		internal uint GetD3DColor()
 		{
-			return (uint)((((uint)alpha << 8 | red) << 8 | green) << 8 | blue);
+			return (((uint)alpha << 8 | red) << 8 | green) << 8 | blue;
 		}
 	}
 
