@@ -16,13 +16,9 @@ namespace DirectX
         /// <param name="v">The <see cref="Float4"/> to be used.</param>
         public Float3(Float4 v)
         {
-            float x, y, z;
-            x = v.X;
-            axisX = x;
-            y = v.Y;
-            axisY = y;
-            z = v.Z;
-            axisZ = z;
+            axisX = v.X;
+            axisY = v.Y;
+            axisZ = v.Z;
         }
 
         /// <summary>
