@@ -144,19 +144,19 @@ namespace DirectX.GraphicsInfrastructure
 		/// <summary> Disposing </summary>
 		private void		DisposeLocal		()
 		{
-			Output dummy;
+			Output output;
 			
-			dummy = containingOutput;
-			if ( dummy != null )
+			output = containingOutput;
+			if ( output != null )
 			{
-				dummy.InternalDispose();
+				output.InternalDispose();
 				containingOutput = null;
 			}
 
-			dummy = fullscreenOutput;
-			if ( dummy != null )
+			output = fullscreenOutput;
+			if ( output != null )
 			{
-				dummy.InternalDispose();
+				output.InternalDispose();
 				fullscreenOutput = null;
 			}
 		}
