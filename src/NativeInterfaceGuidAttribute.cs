@@ -41,8 +41,7 @@ namespace DirectX
         /// <param name="nativeGuid">A pointer to the _GUID to use as the destination.</param>
         public unsafe void GetUnmanagedGUID(_GUID* nativeGuid)
         {
-            IntPtr pnativeGuid = new IntPtr(nativeGuid);
-            Marshal.Copy(guid.ToByteArray(), 0, pnativeGuid, 16);
+            Marshal.Copy(guid.ToByteArray(), 0, new IntPtr(nativeGuid), 16);
         }
 
         /// <summary>
