@@ -323,7 +323,7 @@ internal unsafe partial class NativeMethods
   }
   internal static void CheckResult(int hr)
   {
-    if (hr != 0)
+    if (hr < 0)
     {
       throw GenerateException(hr);
     }

@@ -119,6 +119,8 @@ namespace DirectX.Tests
 			// Others go through Marshal.
 			Assert.IsType<NotImplementedException>(NativeMethods.GenerateException(unchecked((int)0x80004001)));
 			Assert.Equal(unchecked((int)0x80004005), NativeMethods.GenerateException(unchecked((int)0x80004005)).HResult);
+			// A positive status (S_FALSE) is a success, not an error.
+			NativeMethods.CheckResult(1);
 		}
 	}
 }
