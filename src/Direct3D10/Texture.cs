@@ -45,7 +45,7 @@ namespace DirectX.Direct3D10
 
 		public unsafe void Filter(int sourceLevel, MipFilter filter)
 		{
-			NativeMethods.D3DX10FilterTexture(D3D10Resource, (uint)sourceLevel, (uint)filter);
+			NativeMethods.CheckResult(NativeMethods.D3DX10FilterTexture(D3D10Resource, (uint)sourceLevel, (uint)filter));
 		}
 
 		protected unsafe Texture() : base(null)

@@ -156,6 +156,7 @@ namespace DirectX.Tests
 				Assert.Equal(2, texture.MipLevels);
 				texture.Filter(0, MipFilter.Box);
 				Assert.Equal(new byte[] { 100, 50, 30, 255 }, SavedData(texture).AsSpan(16, 4).ToArray());
+				Assert.Throws<ArgumentException>(() => texture.Filter(2, MipFilter.Box));
 			}
 		}
 
