@@ -8,7 +8,7 @@ namespace DirectX.Direct3D10
         {
             get
             {
-                return 15;
+                return 14;
             }
         }
         public Buffer this[int index]

@@ -97,6 +97,9 @@ namespace DirectX.Tests
 				Assert.Null(stages[2].Constants[1]);
 				stages[2].Constants[0] = a;
 				Assert.Same(a, stages[2].Constants[0]);
+				int last = stages[2].Constants.Count - 1;
+				stages[2].Constants[last] = b;
+				Assert.Same(b, stages[2].Constants[last]);
 				stages[0].Constants[1] = null;
 				Assert.Null(stages[0].Constants[1]);
 				Assert.Null(stages[1].Samplers[0]);
