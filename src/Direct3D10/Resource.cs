@@ -92,10 +92,15 @@ namespace DirectX.Direct3D10
 		public void UpdateSubresource(int destinationSubresource, Box destinationBox, Array sourceData, int sourceRowPitch, int sourceDepthPitch)
 		{
 			GCHandle hold = GCHandle.Alloc(sourceData, GCHandleType.Pinned);
-			IntPtr DataIntPtr = Marshal.UnsafeAddrOfPinnedArrayElement(sourceData, 0);
-			UpdateSubresource(destinationSubresource, destinationBox, DataIntPtr, sourceRowPitch, sourceDepthPitch);
-
-			hold.Free();
+			try
+			{
+				IntPtr DataIntPtr = Marshal.UnsafeAddrOfPinnedArrayElement(sourceData, 0);
+				UpdateSubresource(destinationSubresource, destinationBox, DataIntPtr, sourceRowPitch, sourceDepthPitch);
+			}
+			finally
+			{
+				hold.Free();
+			}
 		}
 
 		internal unsafe Resource() : base(null)
