@@ -12,6 +12,10 @@ namespace DirectX.Direct3D10
 			pMask = (_D3D10_STATE_BLOCK_MASK*)NativeMethods.@new(76u);
 			GC.AddMemoryPressure(76L);
 		}
+		~StateBlockMask()
+		{
+			Dispose(false);
+		}
 		#region Operations
 		#region DisableAll
 		public unsafe void DisableAll()
